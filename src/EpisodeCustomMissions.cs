@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class EpisodeCustomMissions : MonoBehaviour {
+
+	public UILabel labelCustonMission;
+
+	void LateUpdate ()
+	{
+		labelCustonMission.text = TableMgr.Text_UIGetText(15);
+    }
+}
