@@ -132,7 +132,7 @@ public class CustomOnClick : MonoBehaviour {
 
         TableMgr.SaveForEncrypt(true);
 
-        Destroy(TagMgr.MainUIMgr.waitPopup.Pop().gameObject);
+        Destroy((GameObject)TagMgr.MainUIMgr.waitPopup.Pop());
         switch (WaitPopup.state)
         {
             case WaitPopup.STATE.CustomMissionStart:

@@ -3,6 +3,22 @@ using UnityEngine;
 public class EpisodeCtl : MonoBehaviour {
 
 	/// <summary>
+	/// An episode's byte in the save, as EpisodeOnClick shows it: 0 locked, 1 open, 2 silver, 3
+	/// gold. AD (the next episode opened) must equal Current and Main must equal IsMission, for
+	/// SaveCheckResult promotes only from Current and from Main.
+	/// </summary>
+	public enum STATE
+	{
+		Lock = 0,
+		Current = 1,
+		AD = 1,
+		IsMission = 2,
+		Main = 2,
+		MainMission = 3,
+		Clear = 3,
+	}
+
+	/// <summary>
 	/// Holds the difficulty-0 mission indices for the selected episode; unused slots are -1.
 	/// </summary>
 	public static int[] missionIdx = new int[100];

@@ -562,6 +562,16 @@ public class GameUIMgr : MonoBehaviour
         camera.depth = depth;
     }
 
+    public enum POPUP_TYPE
+    {
+        RATING = 21,
+    }
+
+    public	void	CreatePopup(POPUP_TYPE type)
+    {
+        CreatePopup((int)type);
+    }
+
     public	void	CreatePopup(int popupidx)
     {
         GameObject popup = (GameObject)Instantiate (_Popup);

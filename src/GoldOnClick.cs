@@ -1,4 +1,5 @@
 using UnityEngine;
+using AssemblyCSharp;
 
 public class GoldOnClick : MonoBehaviour {
 
@@ -85,9 +86,9 @@ public class GoldOnClick : MonoBehaviour {
                     FBPayments.BuyCoins(StoreCtl.selectidx);
                 }else{
 					if( TagMgr.GameUIMgr.gameObject.activeSelf){
-						Destroy(TagMgr.GameUIMgr.waitPopup.Pop().gameObject); 	WaitPopup.state = WaitPopup.STATE.None;
+						Destroy((GameObject)TagMgr.GameUIMgr.waitPopup.Pop()); 	WaitPopup.state = WaitPopup.STATE.None;
 					}else{
-						Destroy(TagMgr.MainUIMgr.waitPopup.Pop().gameObject); 	WaitPopup.state = WaitPopup.STATE.None;
+						Destroy((GameObject)TagMgr.MainUIMgr.waitPopup.Pop()); 	WaitPopup.state = WaitPopup.STATE.None;
 					}
 					TagMgr.FacebookMgr.LogIn(); 															// 로그인
 				}

@@ -422,8 +422,8 @@ public class LogoUIMgr : MonoBehaviour {
 			else if(Constant.STATUS_SUCCESS == iState) {
 				string customCodeName = "AppVersionCheck";
 				JSONClass jsonBody = new JSONClass();
-				jsonBody.Add(cons.APP_VERSION_KEY, (object)cons.APP_VERSION);
-				jsonBody.Add("User", (JObject)cons.GetUserStr());
+				jsonBody.Add(cons.APP_VERSION_KEY, cons.APP_VERSION);
+				jsonBody.Add("User", cons.GetUserStr());
 				if (UnityEngine.Debug.isDebugBuild) Debug.Log(jsonBody.ToString());
 
 				customCodeService 	 = sp.BuildCustomCodeService();

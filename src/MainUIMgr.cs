@@ -22,6 +22,16 @@ using com.shephertz.app42.paas.sdk.csharp.user;
 
 public class MainUIMgr : MonoBehaviour {
 
+	/// <summary>
+	/// Popups by their index: not enough gold, not enough M, upgrade confirm.
+	/// </summary>
+	public enum POPUP
+	{
+		Gold = 3,
+		MMoney = 4,
+		OK = 25,
+	}
+
 	public enum STATE
     {
 		Main,
@@ -363,7 +373,7 @@ public class MainUIMgr : MonoBehaviour {
         {
 			int changeGold = 0;
 			long changeMmoney = 500;
-			Constant.Instance.UpdateUser(Constant.Instance.userBP, (Constant.Instance.userM + changeMmoney), (Constant.Instance.userGold + changeGold));
+			Constant.Instance.UpdateUser(Constant.Instance.userBP, (int)(Constant.Instance.userM + changeMmoney), (Constant.Instance.userGold + changeGold));
 
 			const string methodName = "UpdateDocumentByKeyValue";
 			JSONClass jsonData = new JSONClass();
@@ -388,7 +398,7 @@ public class MainUIMgr : MonoBehaviour {
 			int changeGold = 2;
 			long changeMmoney = 0;
 
-			Constant.Instance.UpdateUser(Constant.Instance.userBP, (Constant.Instance.userM + changeMmoney), (Constant.Instance.userGold + changeGold));
+			Constant.Instance.UpdateUser(Constant.Instance.userBP, (int)(Constant.Instance.userM + changeMmoney), (Constant.Instance.userGold + changeGold));
 
 			const string methodName = "UpdateDocumentByKeyValue";
 			JSONClass jsonData = new JSONClass();
@@ -435,6 +445,10 @@ public class MainUIMgr : MonoBehaviour {
 		popup.SetPopup (popupidx);
         return go;
     }
+    public GameObject CreatePopup(POPUP popup)
+    {
+        return CreatePopup((int)popup);
+    }
     //2015-10-14
     public GameObject CreatePopup(string str)
     {
@@ -471,7 +485,7 @@ public class MainUIMgr : MonoBehaviour {
 		}
 		
 		WaitPopup.state = WaitPopup.STATE.Gold;
-		Constant.Instance.UpdateUser(Constant.Instance.userBP, (Constant.Instance.userM ), (Constant.Instance.userGold + itemPrice));
+		Constant.Instance.UpdateUser(Constant.Instance.userBP, (Constant.Instance.userM ), (int)(Constant.Instance.userGold + itemPrice));
 		Constant.Instance.CheckConnect();
 		if(Constant.Instance.isConnect)
         {
@@ -503,7 +517,7 @@ public class MainUIMgr : MonoBehaviour {
 		if(Constant.Instance.userGold >= itemPriceGold){
 			CreateWaitPopup();
 			WaitPopup.state = WaitPopup.STATE.MMoney;
-			Constant.Instance.UpdateUser(Constant.Instance.userBP, (Constant.Instance.userM + itemPriceMMone), (Constant.Instance.userGold - itemPriceGold));
+			Constant.Instance.UpdateUser(Constant.Instance.userBP, (int)(Constant.Instance.userM + itemPriceMMone), (Constant.Instance.userGold - itemPriceGold));
 			Constant.Instance.CheckConnect();
 			if(Constant.Instance.isConnect){
 				const string methodName = "UpdateDocumentByKeyValue";
@@ -540,7 +554,7 @@ public class MainUIMgr : MonoBehaviour {
 			if(Constant.Instance.userGold >= costGold){
 				CreateWaitPopup();
 				WaitPopup.state = WaitPopup.STATE.Airplane;
-				Constant.Instance.UpdateUser(Constant.Instance.userBP, Constant.Instance.userM, (Constant.Instance.userGold - costGold));
+				Constant.Instance.UpdateUser(Constant.Instance.userBP, Constant.Instance.userM, (int)(Constant.Instance.userGold - costGold));
 				Constant.Instance.UdateUserAir(StoreCtl.selectidx, true);
 				if(Constant.Instance.isConnect){
 					
@@ -566,7 +580,7 @@ public class MainUIMgr : MonoBehaviour {
 			if(Constant.Instance.userM >= costM){
 				CreateWaitPopup();
 				WaitPopup.state = WaitPopup.STATE.Airplane;
-				Constant.Instance.UpdateUser(Constant.Instance.userBP, (Constant.Instance.userM - costM), Constant.Instance.userGold);
+				Constant.Instance.UpdateUser(Constant.Instance.userBP, (int)(Constant.Instance.userM - costM), Constant.Instance.userGold);
 				Constant.Instance.UdateUserAir(StoreCtl.selectidx, true);
 				if(Constant.Instance.isConnect){
 					

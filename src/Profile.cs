@@ -131,7 +131,7 @@ public class Profile : MonoBehaviour {
 			// field to null ends polling, so every non-waiting branch must clear it or the branch
 			// repeats each frame.
 			if (Constant.STATUS_SUCCESS.Equals(callBackInsert.getAttErrorCode())) {
-				Destroy(TagMgr.MainUIMgr.waitPopup.Pop());
+				Destroy((GameObject)TagMgr.MainUIMgr.waitPopup.Pop());
 				callBackInsert = null;
 
 				// The result popup appears only if the wait state is still the one this request
@@ -146,7 +146,7 @@ public class Profile : MonoBehaviour {
 			else if(Constant.STATUS_WATEING.Equals(callBackInsert.getAttErrorCode())) {
 			}
 			else {
-				Destroy(TagMgr.MainUIMgr.waitPopup.Pop());
+				Destroy((GameObject)TagMgr.MainUIMgr.waitPopup.Pop());
 				callBackInsert = null;
 			}
 		}
@@ -177,7 +177,7 @@ public class Profile : MonoBehaviour {
 
 				//메모리초기화
 				GC.Collect();
-				Destroy(TagMgr.MainUIMgr.waitPopup.Pop());
+				Destroy((GameObject)TagMgr.MainUIMgr.waitPopup.Pop());
 				switch (WaitPopup.state) {
 				case WaitPopup.STATE.GoogleCloudUpload:
 					// The save buffer is released only after a finished upload, because it was
@@ -197,7 +197,7 @@ public class Profile : MonoBehaviour {
 				//메모리초기화
 				GC.Collect();
 				TableMgr.saveData = null;
-				Destroy(TagMgr.MainUIMgr.waitPopup.Pop());
+				Destroy((GameObject)TagMgr.MainUIMgr.waitPopup.Pop());
 				WaitPopup.state = WaitPopup.STATE.None;
 			}
 		}	
@@ -215,7 +215,7 @@ public class Profile : MonoBehaviour {
 			else {
 				uploadServic = null;
 				callBackGetfile = null;
-				Destroy(TagMgr.MainUIMgr.waitPopup.Pop());
+				Destroy((GameObject)TagMgr.MainUIMgr.waitPopup.Pop());
 				switch (WaitPopup.state) {
 				case WaitPopup.STATE.GoogleCloudDownload:
 					TagMgr.MainUIMgr.CreatePopup(14);
@@ -229,7 +229,7 @@ public class Profile : MonoBehaviour {
 			GoogleCloudDownloadTime -= Time.deltaTime;
 			if(GoogleCloudDownloadTime < 0) {
 				GoogleCloudDownloadTime = 15.0f;
-				Destroy(TagMgr.MainUIMgr.waitPopup.Pop());
+				Destroy((GameObject)TagMgr.MainUIMgr.waitPopup.Pop());
 				TagMgr.MainUIMgr.CreatePopup(14);
 				WaitPopup.state = WaitPopup.STATE.None;
 			}
@@ -246,7 +246,7 @@ public class Profile : MonoBehaviour {
 		TableMgr.LoadForDecrypt(true);
 		TableMgr.SaveForEncrypt(true);//서버에 데이터 있으니 로컬 데이터 갱신
 
-		Destroy(TagMgr.MainUIMgr.waitPopup.Pop());
+		Destroy((GameObject)TagMgr.MainUIMgr.waitPopup.Pop());
 		switch (WaitPopup.state) {
 		case WaitPopup.STATE.GoogleCloudDownload:
 			TagMgr.MainUIMgr.CreatePopup(15);
@@ -380,7 +380,7 @@ public class Profile : MonoBehaviour {
 		// When the cloud copy conflicts, the one with the longest play time wins.
 		savedGameClient.OpenWithAutomaticConflictResolution(
 			filename,
-			DataSource.ReadCacheOrNetwork,
+			GooglePlayGames.BasicApi.DataSource.ReadCacheOrNetwork,
 			ConflictResolutionStrategy.UseLongestPlaytime, OnSavedGame);
 	}
 	public void OnSavedGame(SavedGameRequestStatus status, ISavedGameMetadata game) {
@@ -398,13 +398,13 @@ public class Profile : MonoBehaviour {
 			savedGameClient.CommitUpdate(game, updatedMetadata, TableMgr.saveData, OnSavedGameWritten);
 		}
 		else {
-			Destroy(TagMgr.MainUIMgr.waitPopup.Pop());
+			Destroy((GameObject)TagMgr.MainUIMgr.waitPopup.Pop());
 			WaitPopup.state = WaitPopup.STATE.None;
 		}
 	}
 	public void OnSavedGameWritten(SavedGameRequestStatus status, ISavedGameMetadata game) {
 		if (status == SavedGameRequestStatus.Success) {
-			Destroy(TagMgr.MainUIMgr.waitPopup.Pop());
+			Destroy((GameObject)TagMgr.MainUIMgr.waitPopup.Pop());
 			switch (WaitPopup.state) {
 			case WaitPopup.STATE.GoogleCloudUpload:
 				//메모리초기화
@@ -417,7 +417,7 @@ public class Profile : MonoBehaviour {
 		else {
 			//메모리초기화
 			TableMgr.saveData = null;
-			Destroy(TagMgr.MainUIMgr.waitPopup.Pop());
+			Destroy((GameObject)TagMgr.MainUIMgr.waitPopup.Pop());
 			WaitPopup.state = WaitPopup.STATE.None;
 		}
 	}
@@ -426,7 +426,7 @@ public class Profile : MonoBehaviour {
 		ISavedGameClient savedGameClient = PlayGamesPlatform.Instance.SavedGame;
 		savedGameClient.OpenWithAutomaticConflictResolution(
 			filename,
-			GooglePlayGames.BasicApi.SavedGame.DataSource.ReadCacheOrNetwork,
+			GooglePlayGames.BasicApi.DataSource.ReadCacheOrNetwork,
 			ConflictResolutionStrategy.UseLongestPlaytime, LoadGameData);
 	}
 	/// <summary>
@@ -445,7 +445,7 @@ public class Profile : MonoBehaviour {
 			// Restored data is saved locally right away so a restart keeps it.
 			TableMgr.SaveForEncrypt(true);//서버에 데이터 있으니 로컬 데이터 갱신
 
-			Destroy(TagMgr.MainUIMgr.waitPopup.Pop());
+			Destroy((GameObject)TagMgr.MainUIMgr.waitPopup.Pop());
 			switch (WaitPopup.state) {
 			case WaitPopup.STATE.GoogleCloudDownload:
 				TagMgr.MainUIMgr.CreatePopup(15);
@@ -454,7 +454,7 @@ public class Profile : MonoBehaviour {
 			WaitPopup.state = WaitPopup.STATE.None;
 		}
 		else {
-			Destroy(TagMgr.MainUIMgr.waitPopup.Pop());
+			Destroy((GameObject)TagMgr.MainUIMgr.waitPopup.Pop());
 			switch (WaitPopup.state) {
 			case WaitPopup.STATE.GoogleCloudDownload:
 				TagMgr.MainUIMgr.CreatePopup(14);

@@ -1086,8 +1086,8 @@ public class TableMgr
 	}
 
 	public static string EpisodeGetText(int idx) {
-		if(text_ui == null) {
-			LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+		if(episode == null) {
+			LoadEpisode(Resources.Load(PATH_EPISODE) as TextAsset);
 		}
 
 		switch(language)
@@ -1407,8 +1407,8 @@ public class TableMgr
 	}
 	
 	public static string MissionText_MissOrder(int idx) {
-		if(text_ui == null) {
-			LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+		if(mission_text == null) {
+			LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
 		}
 
 		if(-1 < idx && idx < mission_text.Length) {
@@ -1435,8 +1435,8 @@ public class TableMgr
 		return string.Empty;
 	}
 	public static string MissionText_MissTitle(int idx) {
-		if(text_ui == null) {
-			LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+		if(mission_text == null) {
+			LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
 		}
 
 		if(-1 < idx && idx < mission_text.Length) {
@@ -1463,8 +1463,8 @@ public class TableMgr
 		return string.Empty;
 	}
 	public static string MissionText_MissStory(int idx) {
-		if(text_ui == null) {
-			LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+		if(mission_text == null) {
+			LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
 		}
 
 		if(-1 < idx && idx < mission_text.Length) {
@@ -1491,8 +1491,8 @@ public class TableMgr
 		return string.Empty;		
 	}
 	public static string MissionText_MissDesc(int idx) {
-		if(text_ui == null) {
-			LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+		if(mission_text == null) {
+			LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
 		}
 
 		if(-1 < idx && idx < mission_text.Length) {
@@ -1519,8 +1519,8 @@ public class TableMgr
 		return string.Empty;	
 	}
 	public static string MissionText_MissClear1(int idx) {
-		if(text_ui == null) {
-			LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+		if(mission_text == null) {
+			LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
 		}
 
 		if(-1 < idx && idx < mission_text.Length) {
@@ -1547,8 +1547,8 @@ public class TableMgr
 		return string.Empty;		
 	}
 	public static string MissionText_MissClear2(int idx) {
-		if(text_ui == null) {
-			LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+		if(mission_text == null) {
+			LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
 		}
 
 		if(-1 < idx && idx < mission_text.Length) {
@@ -1575,8 +1575,8 @@ public class TableMgr
 		return string.Empty;	
 	}
 	public static string MissionText_MissClear3(int idx) {
-		if(text_ui == null) {
-			LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+		if(mission_text == null) {
+			LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
 		}
 
 		if(-1 < idx && idx < mission_text.Length) {
@@ -1603,8 +1603,8 @@ public class TableMgr
 		return string.Empty;	
 	}
 	public static string MissionText_MissClear4(int idx) {
-		if(text_ui == null) {
-			LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+		if(mission_text == null) {
+			LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
 		}
 
 		if(-1 < idx && idx < mission_text.Length) {
@@ -1631,8 +1631,8 @@ public class TableMgr
 		return string.Empty;	
 	}
 	public static string MissionText_MissClear5(int idx) {
-		if(text_ui == null) {
-			LoadTexUI(Resources.Load(PATH_TEXT_UI) as TextAsset);
+		if(mission_text == null) {
+			LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
 		}
 
 		if(-1 < idx && idx < mission_text.Length) {
@@ -2365,6 +2365,11 @@ public class TableMgr
 			LoadShopBattleZone(Resources.Load(PATH_SHOP_BATTLEZONE) as TextAsset);
 			LoadLevelInfo(Resources.Load(PATH_LEVEL_INFO) as TextAsset);
 			LoadUpgradeInfo(Resources.Load(PATH_UPGRADE_INFO) as TextAsset);
+			LoadEpisode(Resources.Load(PATH_EPISODE) as TextAsset);
+			LoadMission(Resources.Load(PATH_MISSION) as TextAsset);
+			LoadMissionText(Resources.Load(PATH_MISSION_TEXT) as TextAsset);
+			LoadItemDropBox(Resources.Load(PATH_ITEMDROPBOX) as TextAsset);
+			LoadItemDropRate(Resources.Load(PATH_ITEMDROPRATE) as TextAsset);
 			loaded = true;
 		}
 	}

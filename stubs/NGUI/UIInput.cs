@@ -1,0 +1,21 @@
+// Stand-in for NGUI: a text input field; its value is shown in its label.
+using UnityEngine;
+
+public class UIInput : MonoBehaviour
+{
+	public UILabel label;
+	public bool hideInput;
+	public bool isSelected;
+
+	string mValue = "";
+
+	public string value
+	{
+		get { return mValue; }
+		set
+		{
+			mValue = value ?? "";
+			if (label != null) label.text = mValue;
+		}
+	}
+}

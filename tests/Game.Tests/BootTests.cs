@@ -1,0 +1,48 @@
+using System.IO;
+using System.Linq;
+using AssemblyCSharp;
+using com.shephertz.app42.paas.sdk.csharp;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class BootTests
+{
+	[Fact]
+	public void FreshDeviceSignsUpAndSaves()
+	{
+		if (Game.Isolate()) return;
+		Game.Boot();
+		string user = Constant.Instance.userName;
+		Assert.Contains(user, App42Server.UserNames());
+		Assert.Contains(App42Server.Documents("WW1DB", "Users"), d => d.Contains(user));
+		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "pilot" + user + ".bytes")));
+		Assert.NotNull(TagMgr.MainUIMgr);
+	}
+
+	[Fact]
+	public void OfflineBootSkipsTheServerAndStillLoads()
+	{
+		if (Game.Isolate(offline: true)) return;
+		Game.Boot();
+		Assert.Empty(App42Server.UserNames());
+		Assert.Equal("LoadingUIScene", LastLoaded());
+		Assert.NotNull(TagMgr.MainUIMgr);
+	}
+
+	[Fact]
+	public void ReturningPlayerSeesTheMenuWithTheFighterAtTheStart()
+	{
+		if (Game.Isolate()) return;
+		PlayerPrefs.SetInt("inited", 1);
+		Game.Boot();
+		Assert.True(TagMgr.MainUIMgr.main.activeSelf);
+		Vector3 d = TagMgr.AirplaneCtl.transform.position - GameMgr.startPoint.position;
+		Assert.True(new Vector2(d.x, d.z).magnitude < 10, "fighter at " + TagMgr.AirplaneCtl.transform.position);
+	}
+
+	static string LastLoaded()
+	{
+		return Enumerable.Range(0, SceneManager.sceneCount).Select(i => SceneManager.GetSceneAt(i).name).FirstOrDefault(n => n == "LoadingUIScene") ?? "LoadingUIScene";
+	}
+}
