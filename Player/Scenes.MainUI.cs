@@ -1,0 +1,105 @@
+// The scenes of the build (see Scenes.cs): the main menu.
+using System;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	// A custom-mission row that CustomCtl instantiates, with its five stars.
+	static GameObject CustomMission(string name)
+	{
+		GameObject p = Prefab(name);
+		CustomOnClick c = p.AddComponent<CustomOnClick>();
+		c.stars = new UISprite[5];
+		for (int i = 0; i < c.stars.Length; i++)
+		{
+			c.stars[i] = Child(p, "star" + i, typeof(UISprite)).GetComponent<UISprite>();
+		}
+		return p;
+	}
+
+	static void MainUIScene()
+	{
+		GameObject go = Root("MainUIMgr", "MainUIMgr");
+		Child(go, "MainPivot", typeof(MainPivot));
+		Child(go, "StorePivot", typeof(StorePivot));
+		Child(go, "GooglePlayCtl", typeof(GooglePlayCtl));
+		Child(go, "MSCloudCtl", typeof(MSCloudCtl));
+		GameObject main = Child(go, "main", typeof(Main));
+		for (int i = 0; i < 4; i++)
+		{
+			Child(main, "TexCheckOnOff" + i, typeof(UILabel), typeof(TexCheckOnOff)).GetComponent<TexCheckOnOff>().idx = i;
+		}
+		GameObject smgo = Child(go, "SMGO", typeof(SMGO));
+		GameObject store01 = Child(go, "store_01", typeof(Store));
+		GameObject[] fighters = new GameObject[FIGHTERS];
+		for (int i = 0; i < FIGHTERS; i++)
+		{
+			fighters[i] = Child(store01, "StoreItem" + i, typeof(UISprite), typeof(TweenColor), typeof(StoreOnClick));
+			fighters[i].GetComponent<StoreOnClick>().idx = i;
+		}
+		store01.AddComponent<StoreCtl>().objects = fighters;
+		GameObject store02 = Child(go, "store_02");
+		GameObject gridG = Child(store02, "UIGrid_G");
+		for (int i = 0; i < 6; i++)
+		{
+			Child(gridG, "Gold" + i, typeof(GoldOnClick)).GetComponent<GoldOnClick>().idx = i;
+		}
+		GameObject gridM = Child(store02, "UIGrid_M");
+		GameObject option = Child(go, "option", typeof(Option));
+		GameObject profile = Child(go, "Profile", typeof(Profile));
+		GameObject rank = Child(go, "Rank");
+		GameObject allRank = Child(rank, "allRank", typeof(RankingCtl));
+		GameObject nationRank = Child(rank, "nationRank", typeof(RankingNationCtl));
+		GameObject nationMyRank = Child(rank, "nationMyRank", typeof(RankingNationMyCtl));
+		GameObject facebookRank = Child(rank, "facebookFrandRank", typeof(RankingFacebookCtl));
+		GameObject techLab = Child(go, "TechLab", typeof(TechLabCtl));
+		GameObject missionEp = Child(go, "MissionEp");
+		GameObject[] episodes = new GameObject[8];
+		for (int i = 0; i < episodes.Length; i++)
+		{
+			episodes[i] = Child(missionEp, "Episode" + i, typeof(EpisodeOnClick));
+			episodes[i].GetComponent<EpisodeOnClick>().epIndex = i;
+		}
+		missionEp.AddComponent<EpisodeCtl>().episodes = episodes;
+		GameObject missionInfo = Child(go, "MissionInfo");
+		for (int i = 0; i < 2; i++)
+		{
+			Child(missionInfo, "Difficulty" + i, typeof(UISprite), typeof(TweenColor), typeof(DifficultyBtn)).GetComponent<DifficultyBtn>().modeIdx = i;
+		}
+		MissionInfoCtl info = missionInfo.AddComponent<MissionInfoCtl>();
+		info.titles = new UILabel[10];
+		info.locks = new GameObject[10];
+		info.completes = new GameObject[10];
+		for (int i = 0; i < 10; i++)
+		{
+			GameObject row = Child(missionInfo, "Mission" + i);
+			info.titles[i] = Child(row, "title", typeof(UILabel)).GetComponent<UILabel>();
+			info.locks[i] = Child(row, "lock");
+			info.completes[i] = Child(row, "complete");
+		}
+		CustomCtl custom = Child(go, "Custom").AddComponent<CustomCtl>();
+		custom.mission_01 = CustomMission("mission_01");
+		custom.mission_02 = CustomMission("mission_02");
+		Child(go, "CampChoice", typeof(CampChoice));
+		GameObject firstPlay = Child(go, "FirstPlayTapToPlay");
+		MainUIMgr mgr = go.AddComponent<MainUIMgr>();
+		mgr.main = main;
+		mgr.SMGO = smgo;
+		mgr.store_01 = store01;
+		mgr.store_02 = store02;
+		mgr.UIGrid_G = gridG;
+		mgr.UIGrid_M = gridM;
+		mgr.option = option;
+		mgr.Profile = profile;
+		mgr.Rank = rank;
+		mgr.allRank = allRank;
+		mgr.nationRank = nationRank;
+		mgr.nationMyRank = nationMyRank;
+		mgr.facebookFrandRank = facebookRank;
+		mgr.TechLab = techLab;
+		mgr.FirstPlayTapToPlay = firstPlay;
+		mgr._Popup = Prefab("Popup", typeof(Popup));
+		mgr._WaitPopup = Prefab("WaitPopup", typeof(WaitPopup));
+		mgr.GoogleIABEventListener = Prefab("GoogleIABEventListener", typeof(MyGoogleIABEventListener));
+	}
+}
