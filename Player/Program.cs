@@ -10,6 +10,8 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		Scenes.Register();
+		// The device's network: GAME_OFFLINE=1 starts it with none.
+		Host.offline = Environment.GetEnvironmentVariable("GAME_OFFLINE") == "1";
 		SceneManager.LoadScene("LoginUIScene");
 		Run(0.5f);
 		string line;

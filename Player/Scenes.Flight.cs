@@ -71,7 +71,6 @@ public static partial class Scenes
 			npc.AddComponent<Animator>();
 			npc.AddComponent<NPCCtl>().tableIndex = i;
 		}
-		objects.SetActive(false);
 		GameObject loader = Child(root, "MapLoader");
 		loader.transform.localPosition = new Vector3(0, 0, 1000);
 		loader.AddComponent<BoxCollider>().size = new Vector3(400, 400, 10);

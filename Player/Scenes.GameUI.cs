@@ -8,7 +8,13 @@ public static partial class Scenes
 	{
 		GameObject go = Root("GameUIMgr", "GameUIMgr");
 		Child(go, "Camera", typeof(Camera));
-		GameObject inGame = Child(go, "inGame", typeof(UIGame), typeof(BtnGun), typeof(BtnMissile), typeof(BtnBomb), typeof(BtnBoosterUp), typeof(BtnMagnet), typeof(BtnDummy), typeof(AirPlaneHP), typeof(MissionTimer), typeof(MissionClear), typeof(Map), typeof(Ami), typeof(AimbarCtl), typeof(TopFly), typeof(RankingIngameCtl), typeof(RankingFacebookIngameCtl));
+		GameObject inGame = Child(go, "inGame", typeof(UIGame), typeof(MissionTimer), typeof(MissionClear), typeof(AimbarCtl), typeof(TopFly), typeof(RankingIngameCtl), typeof(RankingFacebookIngameCtl));
+		// The buttons hide themselves in Start: each sits on its own child, as do the HUD parts.
+		foreach (Type t in new Type[] { typeof(BtnGun), typeof(BtnMissile), typeof(BtnBomb), typeof(BtnBoosterUp), typeof(BtnMagnet), typeof(BtnDummy), typeof(AirPlaneHP), typeof(Map), typeof(Ami) })
+		{
+			Child(inGame, t.Name, t);
+		}
+		Child(Child(inGame, "HPWarning", typeof(HPWarning)), "warning", typeof(UISprite));
 		GameObject landing = Child(go, "landing", typeof(Landing));
 		GameObject pause = Child(go, "pause", typeof(Pause));
 		for (int i = 0; i < 4; i++)

@@ -17,6 +17,12 @@ public static partial class Scenes
 		return p;
 	}
 
+	// An option button: Option.LateUpdate tints the UIButton on each choice's sprite.
+	static UISprite OptionButton(GameObject parent, string name)
+	{
+		return Child(parent, name, typeof(UISprite), typeof(UIButton)).GetComponent<UISprite>();
+	}
+
 	static void MainUIScene()
 	{
 		GameObject go = Root("MainUIMgr", "MainUIMgr");
@@ -46,7 +52,20 @@ public static partial class Scenes
 		}
 		GameObject gridM = Child(store02, "UIGrid_M");
 		GameObject option = Child(go, "option", typeof(Option));
+		Option opt = option.GetComponent<Option>();
+		opt.VivrationSpr = OptionButton(option, "Vivration");
+		opt.BGMSpr = OptionButton(option, "BGM");
+		opt.SoundEffectSpr = OptionButton(option, "SoundEffect");
+		opt.GraphicsSetUpBestSpr = OptionButton(option, "GraphicsSetUpBest");
+		opt.GraphicsSetUpNorSpr = OptionButton(option, "GraphicsSetUpNor");
+		opt.GraphicsSetUpLowSpr = OptionButton(option, "GraphicsSetUpLow");
+		opt.GraphicsSetUpAutoSpr = OptionButton(option, "GraphicsSetUpAuto");
 		GameObject profile = Child(go, "Profile", typeof(Profile));
+		// The nickname box: Profile reads the UILabel beside its UIInput, which is also the input's label.
+		GameObject nickName = Child(profile, "InputNickName");
+		profile.GetComponent<Profile>().InputNickName = nickName;
+		GameObject input = Child(nickName, "NickNameInput", typeof(UILabel), typeof(UIInput));
+		input.GetComponent<UIInput>().label = input.GetComponent<UILabel>();
 		GameObject rank = Child(go, "Rank");
 		GameObject allRank = Child(rank, "allRank", typeof(RankingCtl));
 		GameObject nationRank = Child(rank, "nationRank", typeof(RankingNationCtl));

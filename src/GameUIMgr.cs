@@ -321,6 +321,7 @@ public class GameUIMgr : MonoBehaviour
         this.interstitialResult.LoadAd(request);
 
         camera	= gameObject.GetComponentInChildren<Camera>();
+        TagMgr.GameUICam = camera;
 
         S_M_G.SetActive(false);
         inGame.SetActive(false);

@@ -18,4 +18,10 @@ public class UIInput : MonoBehaviour
 			if (label != null) label.text = mValue;
 		}
 	}
+
+	// NGUI's UICamera sends the typed characters to the selected input as OnInput.
+	void OnInput(string text)
+	{
+		if (isSelected && enabled) value += text;
+	}
 }
