@@ -65,6 +65,11 @@ public static class Program
 		case "swipe":
 			Swipe(w.Length > 1 ? w[1] : "");
 			break;
+		case "tap":
+			// A finger's tap in the middle of the screen, as Unity also reports it: a mouse click.
+			Host.SetMouse(new Vector3(Screen.width / 2, Screen.height / 2, 0), true);
+			Host.SetMouse(new Vector3(Screen.width / 2, Screen.height / 2, 0), false);
+			break;
 		case "key":
 			KeyCode key;
 			if (w.Length > 1 && Enum.TryParse(w[1], true, out key))
@@ -134,13 +139,105 @@ public static class Program
 					s += " " + f.Name;
 				}
 			}
+			// The menu's panels that MainUIMgr reaches through their controllers, not a field.
+			foreach (Type t in new Type[] { typeof(EpisodeCtl), typeof(MissionInfoCtl), typeof(CustomCtl), typeof(CampChoice) })
+			{
+				Component c = ui is MainUIMgr ? ui.GetComponentInChildren(t) : null;
+				if (c != null)
+				{
+					s += " " + c.gameObject.name;
+				}
+			}
+		}
+		// The popups up (message row and text) and the wait popups spinning.
+		foreach (Popup p in UnityEngine.Object.FindObjectsOfType<Popup>())
+		{
+			s += " | popup " + p.idx + " \"" + p.text.text + "\"";
+		}
+		foreach (WaitPopup w in UnityEngine.Object.FindObjectsOfType<WaitPopup>())
+		{
+			s += " | wait";
 		}
 		if (TagMgr.MainUIMgr != null && TagMgr.MainUIMgr.SMGO.activeInHierarchy)
 		{
 			AssemblyCSharp.Constant c = AssemblyCSharp.Constant.Instance;
 			s += " | BP " + c.userBP + " M " + c.userM + " gold " + c.userGold;
 		}
+		if (TagMgr.GameUIMgr != null && TagMgr.GameUIMgr.inGame.activeInHierarchy && TagMgr.UIGame != null)
+		{
+			s += " | " + Flight();
+		}
+		// Where the plane flies (the nearest of the three lanes, climbed or not) and its HP (the fuel) in tenths.
+		if (TagMgr.GameUIMgr != null && TagMgr.GameUIMgr.inGame.activeInHierarchy && TagMgr.AirplaneCtl != null && TagMgr.AirPlaneHP != null)
+		{
+			Vector3 p = TagMgr.AirplaneCtl.transform.position;
+			s += " | plane " + (p.x < -10 ? "left" : p.x > 10 ? "right" : "centre") + (p.y > 6 ? " up" : "") + " HP " + Math.Ceiling(TagMgr.AirPlaneHP.fBar.fillAmount * 10) * 10 + "%";
+		}
+		// The rival banner in flight, and the ranking board shown with its filled rows and my row.
+		if (TagMgr.TopFly != null && TagMgr.TopFly.gameObject.activeInHierarchy && TagMgr.TopFly.userNkck.text != "")
+		{
+			s += " | rival " + TagMgr.TopFly.userNkck.text + " " + TagMgr.TopFly.userScore.text;
+		}
+		if (TagMgr.MainUIMgr != null && TagMgr.MainUIMgr.Rank.activeInHierarchy)
+		{
+			s += Board(TagMgr.RankingCtl) + Board(TagMgr.RankingNationCtl) + Board(TagMgr.RankingNationMyCtl) + Board(TagMgr.RankingFacebookCtl);
+		}
 		return s;
+	}
+
+	static string Board(MonoBehaviour board)
+	{
+		if (board == null || !board.gameObject.activeInHierarchy)
+		{
+			return "";
+		}
+		string s = " | " + board.gameObject.name + ":";
+		RankingNationCtl nations = board as RankingNationCtl;
+		if (nations != null)
+		{
+			for (int i = 0; i < nations.name.Length; i++)
+			{
+				s += nations.name[i].text != "" ? " " + (i + 1) + "." + nations.name[i].text + " " + nations.score[i].text : "";
+			}
+			foreach (RankNationOnClick r in nations.rankOnClick)
+			{
+				s += r.ranking.text != "" ? " " + r.ranking.text + "." + r.nationLable.text + " " + r.score.text : "";
+			}
+		}
+		else
+		{
+			foreach (RankOnClick r in (System.Collections.Generic.List<RankOnClick>)board.GetType().GetField("rankOnClick").GetValue(board))
+			{
+				s += r.ranking.text != "" ? " " + r.ranking.text + "." + r.name.text + " " + r.score.text : "";
+			}
+		}
+		Func<string, string> my = f => ((UILabel)board.GetType().GetField(f).GetValue(board)).text;
+		return s + " | me " + my("myRank") + "." + my("myNickName") + " " + my("myScore");
+	}
+
+	// The in-flight HUD: the gun's magazine icons, the weapon and power-up buttons shown with their
+	// counts, the money label, the enemy HP bars shown, the loot text, and the units destroyed.
+	static string Flight()
+	{
+		string s = "gun " + Array.FindAll(TagMgr.BtnGun.guns, g => g.gameObject.activeSelf).Length + "/" + TagMgr.BtnGun.guns.Length;
+		foreach (MonoBehaviour b in new MonoBehaviour[] { TagMgr.BtnMissile, TagMgr.BtnBomb, TagMgr.BtnMagnet, TagMgr.BtnBoosterUp, TagMgr.BtnDummy })
+		{
+			if (b != null && b.gameObject.activeSelf)
+			{
+				UILabel cnt = b.GetType().GetField("cnt") != null ? b.GetType().GetField("cnt").GetValue(b) as UILabel : null;
+				s += " " + b.GetType().Name.Substring(3) + (cnt != null && cnt.text != "" ? " " + cnt.text : "");
+			}
+		}
+		s += " M " + TagMgr.UIGame.missionMoney.text;
+		foreach (NpcHpBar bar in UnityEngine.Object.FindObjectsOfType<NpcHpBar>())
+		{
+			s += " npcHP " + Math.Round(bar.f.fillAmount * 100) + "%";
+		}
+		foreach (DropItemText t in UnityEngine.Object.FindObjectsOfType<DropItemText>())
+		{
+			s += " \"" + t.text.text + "\"";
+		}
+		return s + " destroyed " + TagMgr.AirplaneCtl.MmoneyDestory;
 	}
 
 	// The active object of that name; a path with '/' is searched from the roots.

@@ -8,14 +8,17 @@ public static partial class Scenes
 	{
 		GameObject go = Root("DropItemMgr", "DropItemMgr");
 		DropItemMgr mgr = go.AddComponent<DropItemMgr>();
-		mgr.Objects = Prefabs("DropItem", 8, (i, p) => Pickup(p, i));
+		// One a pick-up index (coins 23-25, power-ups 30-38); AddCnt counts loot by item row in as many.
+		mgr.Objects = Prefabs("DropItem", 39, (i, p) => Pickup(p, i));
 	}
 
 	// A pick-up: a trigger sphere that the plane flies into.
 	static void Pickup(GameObject p, int tableIndex)
 	{
 		p.tag = "DropItemCtl";
-		p.AddComponent<SphereCollider>().isTrigger = true;
+		SphereCollider c = p.AddComponent<SphereCollider>();
+		c.isTrigger = true;
+		c.radius = 3;
 		p.AddComponent<DropItemCtl>().tableIndex = tableIndex;
 	}
 
@@ -23,8 +26,14 @@ public static partial class Scenes
 	{
 		GameObject go = Root("BulletMgr", "BulletMgr");
 		BulletMgr mgr = go.AddComponent<BulletMgr>();
-		mgr.Objects = Prefabs("Bullet", 27, (i, p) =>
+		// 0-4 the shots (BULLET_000-004), 20-27 the power-ups a jump map's end drops (BulletMgr.ITEM_TYPE).
+		mgr.Objects = Prefabs("Bullet", 28, (i, p) =>
 		{
+			if (i >= (int)BulletMgr.ITEM_TYPE.SPEEDUP)
+			{
+				Pickup(p, i + 10);
+				return;
+			}
 			p.tag = "BulletCtl";
 			p.AddComponent<SphereCollider>().isTrigger = true;
 			p.AddComponent<Rigidbody>().isKinematic = true;
@@ -55,26 +64,63 @@ public static partial class Scenes
 	static void Segment(int n)
 	{
 		GameObject root = Child(null, "Segment" + n, typeof(MapInit));
+		// Out of the way until LoadNextTileSet puts it at the end of the last one.
+		root.transform.position = new Vector3(0, -10000, 0);
 		GameObject start = Child(root, "StartPoint", typeof(StartPoint));
 		start.transform.localPosition = new Vector3(0, 30, 0);
 		GameObject ground = Child(root, "Ground", typeof(GroundCtl));
 		ground.tag = "Terrain";
+		// The ground under the lanes, where bombs aim and land.
+		BoxCollider land = ground.AddComponent<BoxCollider>();
+		land.center = new Vector3(0, -16, 1000);
+		land.size = new Vector3(400, 2, 2000);
 		Child(ground, "w1_w00_0", typeof(MeshRenderer));
 		Child(ground, "w1_w00_1", typeof(MeshRenderer));
 		GameObject objects = Child(root, "ObjectCtl", typeof(ObjectCtl));
-		for (int i = 0; i < 3; i++)
+		// The other camp's infantry, tank and plane, one a lane at the plane's height, and the own
+		// camp's supply truck (NPC rows 0-2 camp 2, 3-5 camp 1, 6/7 the trucks of camps 1/2).
+		bool camp1 = TableMgr.fighter == null || TableMgr.fighter[MainPivot.selectIdx].Group == 1;
+		int[] rows = camp1 ? new[] { 0, 1, 2, 6 } : new[] { 3, 4, 5, 7 };
+		for (int i = 0; i < rows.Length; i++)
 		{
-			GameObject npc = Child(objects, "NPC" + i);
-			npc.transform.localPosition = new Vector3((i - 1) * 15, 30, 400 + 300 * i);
-			npc.AddComponent<SphereCollider>().radius = 4;
+			GameObject npc = Child(objects, "NPC" + rows[i]);
+			npc.transform.localPosition = new Vector3(new[] { 0, -20, 20, 20 }[i], 0, 300 + 300 * i);
+			npc.AddComponent<SphereCollider>().radius = 6;
 			npc.AddComponent<Rigidbody>().isKinematic = true;
 			npc.AddComponent<Animator>();
-			npc.AddComponent<NPCCtl>().tableIndex = i;
+			npc.AddComponent<NPCCtl>().tableIndex = rows[i];
+		}
+		// Pick-ups along the middle lane: coins, then missiles, bombs, the magnet, fuel and a shield.
+		int[] items = { 23, 23, 23, 36, 37, 24, 31, 25, 25, 38, 33 };
+		for (int i = 0; i < items.Length; i++)
+		{
+			GameObject item = Child(objects, "DropItem" + items[i]);
+			item.transform.localPosition = new Vector3(0, 0, 100 + 40 * i);
+			Pickup(item, items[i]);
 		}
 		GameObject loader = Child(root, "MapLoader");
 		loader.transform.localPosition = new Vector3(0, 0, 1000);
 		loader.AddComponent<BoxCollider>().size = new Vector3(400, 400, 10);
 		loader.GetComponent<BoxCollider>().isTrigger = true;
 		loader.AddComponent<MapLoader>().sizeX = 2000;
+	}
+
+	// A bonus map (JUMP, SUPERFLY_00), moved to the plane when the bonus starts: the trigger at its
+	// end, and the three lane points half-way (children of a jump map's end) where it drops a power-up.
+	static void BonusMap(string name, Type init, Type end, float length)
+	{
+		GameObject root = Child(null, name, init);
+		GameObject trigger = Child(root, "End");
+		trigger.transform.localPosition = new Vector3(0, 0, length);
+		BoxCollider box = trigger.AddComponent<BoxCollider>();
+		box.size = new Vector3(400, 400, 10);
+		box.isTrigger = true;
+		MapJumpEnd jump = trigger.AddComponent(end) as MapJumpEnd;
+		if (jump != null)
+		{
+			jump.left.localPosition = new Vector3(-20, 0, -length / 2);
+			jump.center.localPosition = new Vector3(0, 0, -length / 2);
+			jump.right.localPosition = new Vector3(20, 0, -length / 2);
+		}
 	}
 }

@@ -8,29 +8,52 @@ public static partial class Scenes
 	{
 		GameObject go = Root("GameUIMgr", "GameUIMgr");
 		Child(go, "Camera", typeof(Camera));
-		GameObject inGame = Child(go, "inGame", typeof(UIGame), typeof(MissionTimer), typeof(MissionClear), typeof(AimbarCtl), typeof(TopFly), typeof(RankingIngameCtl), typeof(RankingFacebookIngameCtl));
+		GameObject inGame = Child(go, "inGame", typeof(UIGame), typeof(AimbarCtl), typeof(TopFly), typeof(RankingIngameCtl), typeof(RankingFacebookIngameCtl));
 		// The buttons hide themselves in Start: each sits on its own child, as do the HUD parts.
-		foreach (Type t in new Type[] { typeof(BtnGun), typeof(BtnMissile), typeof(BtnBomb), typeof(BtnBoosterUp), typeof(BtnMagnet), typeof(BtnDummy), typeof(AirPlaneHP), typeof(Map), typeof(Ami) })
+		foreach (Type t in new Type[] { typeof(BtnGun), typeof(BtnMissile), typeof(BtnBomb), typeof(BtnBoosterUp), typeof(BtnMagnet), typeof(BtnDummy), typeof(AirPlaneHP), typeof(Map), typeof(Ami), typeof(MissionClear) })
 		{
 			Child(inGame, t.Name, t);
 		}
+		// The time limit label shakes with its own TweenScale and hides itself when a mission has none.
+		Child(inGame, "MissionTimer", typeof(TweenScale), typeof(MissionTimer));
+		// The gun button's row of eight magazine icons (AirplaneCtl.Gun counts eighths).
+		GameObject gunBtn = inGame.transform.Find("BtnGun").gameObject;
+		UISprite[] guns = new UISprite[8];
+		for (int i = 0; i < guns.Length; i++)
+		{
+			guns[i] = Child(gunBtn, "gun" + i, typeof(UISprite)).GetComponent<UISprite>();
+		}
+		gunBtn.GetComponent<BtnGun>().guns = guns;
 		Child(Child(inGame, "HPWarning", typeof(HPWarning)), "warning", typeof(UISprite));
+		inGame.GetComponent<RankingIngameCtl>().rank_slot = Prefab("rank_slot", typeof(RankOnClick));
 		GameObject landing = Child(go, "landing", typeof(Landing));
 		GameObject pause = Child(go, "pause", typeof(Pause));
-		for (int i = 0; i < 4; i++)
+		// The battle-zone items on sale in pause: consumable rows 1-5 (repair kits, bombs, shield, extra time).
+		for (int i = 1; i <= 5; i++)
 		{
-			Child(pause, "BattleZone" + i, typeof(BattleZoneOnClick)).GetComponent<BattleZoneOnClick>().idx = i;
+			Child(pause, "BattleZone" + i, typeof(UISprite), typeof(TweenColor), typeof(BattleZoneOnClick)).GetComponent<BattleZoneOnClick>().idx = i;
 		}
 		GameObject gyro = Child(go, "gyroSetting", typeof(Gyrosetting));
+		// The in-game store (gold and M packs) opens from pause; it starts hidden, as pause waits for it to be.
+		GameObject store = Child(go, "store_02");
+		store.SetActive(false);
 		GameObject touch = Child(go, "touchScreen", typeof(TouchScreen));
 		GameObject touchMe = Child(go, "inGame_touchMe", typeof(TouchMe));
 		GameObject help = Child(go, "controlHelp", typeof(ControlHelp));
 		GameObject text = Child(go, "GameText", typeof(GameText));
+		// The tutorial overlay and its four tips (it hides itself in Start; TouchScreen shows it).
+		Tutorial tutorial = Child(go, "Tutorial").AddComponent<Tutorial>();
+		tutorial.tutorial_tip01 = Child(tutorial.gameObject, "tutorial_tip01");
+		tutorial.tutorial_tip02 = Child(tutorial.gameObject, "tutorial_tip02");
+		tutorial.tutorial_tip03 = Child(tutorial.gameObject, "tutorial_tip03");
+		tutorial.tutorial_tip04 = Child(tutorial.gameObject, "tutorial_tip04");
 		GameUIMgr mgr = go.AddComponent<GameUIMgr>();
+		mgr.tutorial = tutorial.gameObject;
 		mgr.inGame = inGame;
 		mgr.landing = landing;
 		mgr.pause = pause;
 		mgr.gyroSetting = gyro;
+		mgr.store_02 = store;
 		mgr.touchScreen = touch;
 		mgr.inGame_touchMe = touchMe;
 		mgr.controlHelp = help;
@@ -39,6 +62,8 @@ public static partial class Scenes
 		mgr._WaitPopup = Prefab("WaitPopup", typeof(WaitPopup));
 		mgr._PopupIngame = Prefab("PopupIngame", typeof(PopupIngame));
 		mgr._DropItemText = Prefab("DropItemText", typeof(UILabel), typeof(DropItemText));
+		// The HUD layer the units' HP bars are shown on.
+		mgr.npcHP = Child(inGame, "npcHP");
 		mgr.npcHpGreenBar = Prefab("npcHpGreenBar", typeof(NpcHpBar));
 		mgr.npcHpRedBar = Prefab("npcHpRedBar", typeof(NpcHpBar));
 		mgr.playerHpGreenBar = Prefab("playerHpGreenBar", typeof(NpcHpBar));

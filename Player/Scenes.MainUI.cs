@@ -27,7 +27,6 @@ public static partial class Scenes
 	{
 		GameObject go = Root("MainUIMgr", "MainUIMgr");
 		Child(go, "MainPivot", typeof(MainPivot));
-		Child(go, "StorePivot", typeof(StorePivot));
 		Child(go, "GooglePlayCtl", typeof(GooglePlayCtl));
 		Child(go, "MSCloudCtl", typeof(MSCloudCtl));
 		GameObject main = Child(go, "main", typeof(Main));
@@ -37,6 +36,9 @@ public static partial class Scenes
 		}
 		GameObject smgo = Child(go, "SMGO", typeof(SMGO));
 		GameObject store01 = Child(go, "store_01", typeof(Store));
+		// The store's turning fighter sits in the store panel, so it is not seen (nor found by the
+		// fighter's tag) outside the store.
+		Child(store01, "StorePivot", typeof(StorePivot));
 		GameObject[] fighters = new GameObject[FIGHTERS];
 		for (int i = 0; i < FIGHTERS; i++)
 		{
@@ -71,9 +73,21 @@ public static partial class Scenes
 		GameObject nationRank = Child(rank, "nationRank", typeof(RankingNationCtl));
 		GameObject nationMyRank = Child(rank, "nationMyRank", typeof(RankingNationMyCtl));
 		GameObject facebookRank = Child(rank, "facebookFrandRank", typeof(RankingFacebookCtl));
+		allRank.GetComponent<RankingCtl>().rank_slot = Prefab("rank_slot", typeof(RankOnClick));
+		nationMyRank.GetComponent<RankingNationMyCtl>().rank_slot = Prefab("rank_slot", typeof(RankOnClick));
+		facebookRank.GetComponent<RankingFacebookCtl>().rank_slot = Prefab("rank_slot", typeof(RankOnClick));
+		RankingNationCtl nations = nationRank.GetComponent<RankingNationCtl>();
+		nations.rank_slot = Prefab("rank_nation_slot", typeof(RankNationOnClick));
+		for (int i = 0; i < 3; i++)
+		{
+			nations.nation[i] = Child(nationRank, "nation" + i, typeof(UISprite)).GetComponent<UISprite>();
+			nations.name[i] = Child(nationRank, "name" + i, typeof(UILabel)).GetComponent<UILabel>();
+			nations.score[i] = Child(nationRank, "score" + i, typeof(UILabel)).GetComponent<UILabel>();
+		}
 		GameObject techLab = Child(go, "TechLab", typeof(TechLabCtl));
 		GameObject missionEp = Child(go, "MissionEp");
-		GameObject[] episodes = new GameObject[8];
+		// One button per episode of the fighter's camp (EpisodeCtl adds 4 rows for camp 2).
+		GameObject[] episodes = new GameObject[4];
 		for (int i = 0; i < episodes.Length; i++)
 		{
 			episodes[i] = Child(missionEp, "Episode" + i, typeof(EpisodeOnClick));
@@ -81,7 +95,7 @@ public static partial class Scenes
 		}
 		missionEp.AddComponent<EpisodeCtl>().episodes = episodes;
 		GameObject missionInfo = Child(go, "MissionInfo");
-		for (int i = 0; i < 2; i++)
+		for (int i = 0; i < 3; i++)
 		{
 			Child(missionInfo, "Difficulty" + i, typeof(UISprite), typeof(TweenColor), typeof(DifficultyBtn)).GetComponent<DifficultyBtn>().modeIdx = i;
 		}
@@ -99,7 +113,7 @@ public static partial class Scenes
 		CustomCtl custom = Child(go, "Custom").AddComponent<CustomCtl>();
 		custom.mission_01 = CustomMission("mission_01");
 		custom.mission_02 = CustomMission("mission_02");
-		Child(go, "CampChoice", typeof(CampChoice));
+		GameObject campChoice = Child(go, "CampChoice", typeof(CampChoice));
 		GameObject firstPlay = Child(go, "FirstPlayTapToPlay");
 		MainUIMgr mgr = go.AddComponent<MainUIMgr>();
 		mgr.main = main;
@@ -117,8 +131,13 @@ public static partial class Scenes
 		mgr.facebookFrandRank = facebookRank;
 		mgr.TechLab = techLab;
 		mgr.FirstPlayTapToPlay = firstPlay;
-		mgr._Popup = Prefab("Popup", typeof(Popup));
+		mgr._Popup = Prefab("Popup", typeof(Popup), typeof(UIPanel));
 		mgr._WaitPopup = Prefab("WaitPopup", typeof(WaitPopup));
 		mgr.GoogleIABEventListener = Prefab("GoogleIABEventListener", typeof(MyGoogleIABEventListener));
+		// The scene opens on the main panel; the others wait hidden for their buttons.
+		foreach (GameObject panel in new GameObject[] { store01, store02, option, profile, rank, techLab, missionEp, missionInfo, custom.gameObject, campChoice, firstPlay })
+		{
+			panel.SetActive(false);
+		}
 	}
 }

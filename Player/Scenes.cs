@@ -43,8 +43,8 @@ public static partial class Scenes
 		}
 		Host.RegisterScene("GameUIScene", GameUIScene, false);
 		Host.RegisterScene("MainUIScene", MainUIScene, false);
-		Host.RegisterScene("JUMP", () => Child(null, "JUMP", typeof(MapJumpInit)), false);
-		Host.RegisterScene("SUPERFLY_00", () => Child(null, "SUPERFLY_00", typeof(MapSuperFlyInit)), false);
+		Host.RegisterScene("JUMP", () => BonusMap("JUMP", typeof(MapJumpInit), typeof(MapJumpEnd), 600), false);
+		Host.RegisterScene("SUPERFLY_00", () => BonusMap("SUPERFLY_00", typeof(MapSuperFlyInit), typeof(MapSuperFlyEnd), 300), false);
 	}
 
 	// A root object with a tag and components.
@@ -125,10 +125,6 @@ public static partial class Scenes
 		Root("TerrainMgr", "TerrainMgr", typeof(TerrainMgr));
 		Root("SpotMgr", "SpotMgr", typeof(SpotMgr));
 		Root("EtcMgr", "EtcMgr", typeof(EtcMgr));
-		if (tutorial != null)
-		{
-			Child(null, "Tutorial", typeof(Tutorial));
-		}
 		GameObject go = new GameObject("GameMgr");
 		GameMgr mgr = go.AddComponent<GameMgr>();
 		mgr.bombBar = Prefab("bombBar");
@@ -138,7 +134,7 @@ public static partial class Scenes
 	{
 		GameObject go = Root("SoundMgr", "SoundMgr");
 		SoundMgr mgr = go.AddComponent<SoundMgr>();
-		mgr.Objects = new AudioClip[64];
+		mgr.Objects = new AudioClip[80];
 		for (int i = 0; i < mgr.Objects.Length; i++)
 		{
 			mgr.Objects[i] = new AudioClip();

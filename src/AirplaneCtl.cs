@@ -278,7 +278,7 @@ public class AirplaneCtl : MonoBehaviour {
 
 	public void SetMagnet(float magnetT)
 	{
-		magnetT = TableMgr.fighter [tableIndex].MagneticCoolTime + Constant.Instance.MAGNET_GetMagnet ();
+		magnetT += Constant.Instance.MAGNET_GetMagnet ();
 
 		isMagnet = true;
 		magnetTime = magnetT;
@@ -356,9 +356,9 @@ public class AirplaneCtl : MonoBehaviour {
 
 	public void SetHP(int AddHp)
 	{
-		int maxHp = TableMgr.fighter [tableIndex].AddHPFuel + Constant.Instance.HP_GetHP ();
+		int maxHp = AddHp + Constant.Instance.HP_GetHP ();
 		// With c = 3 the reduction is (3-1)*5 = 10 percent, so a refill of 100 becomes 100 - 10 =
-		// 90. The incoming AddHp argument is always overwritten here.
+		// 90.
 		AddHp = maxHp * ( ( this.c - 1 ) * 5 ) / 100;
 		AddHp = maxHp - AddHp;
 		// The refill never drops below half of the fuel value, so a large c still restores at
@@ -378,8 +378,7 @@ public class AirplaneCtl : MonoBehaviour {
 		hp += AddHp;
 		
 		int maxHP = TableMgr.fighter [tableIndex].HP + Constant.Instance.HP_GetHP ();
-		// The refill is capped at HP plus upgrades. This uses a different table field from the
-		// AddHPFuel value used for the refill amount.
+		// The refill is capped at HP plus upgrades.
 		if( hp > maxHP ) {
 			hp = maxHP;
 		}
@@ -415,7 +414,7 @@ public class AirplaneCtl : MonoBehaviour {
 					TableMgr.SaveForEncrypt( true );
 				}
 
-				TagMgr.AirplaneCtl.AvoidabilityTimeBackup =  TableMgr.fighter [tableIndex].ItemShiedCoolTime  + Constant.Instance.SHILED_GetShiled ();
+				TagMgr.AirplaneCtl.AvoidabilityTimeBackup =  _AvoidabilityTime  + Constant.Instance.SHILED_GetShiled ();
 				TagMgr.AirplaneCtl.StartAvoidability();
 				TagMgr.AirplaneCtl.CreateAvoidabilityEffect();
 				
@@ -941,8 +940,6 @@ public class AirplaneCtl : MonoBehaviour {
 			return;
 		}
 
-		// This path resets isSuperJump without calling SetSuperJump(false), so the speed and map
-		// teardown done there do not run from here.
 		if (isSuperJump) {
 			// The jump ends only after the plane has reached MOVE_ADD_UP height and then spent
 			// superJumpTime there.
@@ -950,9 +947,7 @@ public class AirplaneCtl : MonoBehaviour {
 				Vector3 pos=this.transform.position;
 				if(pos.y+0.001f>=MOVE_ADD_UP)
 					if( (superJumpTime -= Time.deltaTime) <=0 ) {
-						move_up_down = MOVE_VAL_UP;
-						superJumpTime = 5f;
-						isSuperJump = false;
+						SetSuperJump(false);
 					}		
 			}
 

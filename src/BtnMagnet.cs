@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Magnet button, using the same cooldown pattern as the booster, with a counter label.
+/// Magnet button, using the same cooldown pattern as the booster; it has no count to show.
 /// </summary>
 public class BtnMagnet : MonoBehaviour
 {
@@ -20,13 +20,11 @@ public class BtnMagnet : MonoBehaviour
 
     public void Init()
     {
-        cnt.text = TagMgr.AirplaneCtl.bombCnt.ToString();
     }
     
     public void SetCoolTime(float cooltime)
     {
         coolTimeCur = coolTimeMax = cooltime;
-        cnt.text = TagMgr.AirplaneCtl.bombCnt.ToString();
     }
 
     public bool isReay()

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Side selection screen. The chosen side goes into userGroup and is saved to App42 storage.
+/// Side selection screen. The chosen side goes into userCamp and is saved to App42 storage.
 /// </summary>
 public class CampChoice : MonoBehaviour
 {
@@ -36,9 +36,9 @@ public class CampChoice : MonoBehaviour
         // from it later.
         sp = new com.shephertz.app42.paas.sdk.csharp.ServiceAPI(AssemblyCSharp.Constant.Instance.apiKey, AssemblyCSharp.Constant.Instance.secretKey);
 
-        // userGroup 0 means no side is chosen yet, so this is the first selection and has no back
+        // userCamp 0 means no side is chosen yet, so this is the first selection and has no back
         // button.
-        if (AssemblyCSharp.Constant.Instance.userGroup == 0)
+        if (AssemblyCSharp.Constant.Instance.userCamp == 0)
         {
             TagMgr.CampChoice.SetCmapChoice(true);
         }
@@ -176,15 +176,15 @@ public class CampChoice : MonoBehaviour
          // later check wins and the group is 2.
          if (TheAllies_focus.activeSelf)
          {
-             AssemblyCSharp.Constant.Instance.userGroup = 1;
+             AssemblyCSharp.Constant.Instance.userCamp = 1;
          }
          if (TheCentralPowers_focus.activeSelf)
          {
-             AssemblyCSharp.Constant.Instance.userGroup = 2;
+             AssemblyCSharp.Constant.Instance.userCamp = 2;
          }
 
          if (Debug.isDebugBuild)
-             Debug.Log(AssemblyCSharp.Constant.Instance.userGroup);
+             Debug.Log(AssemblyCSharp.Constant.Instance.userCamp);
 
          if (AssemblyCSharp.Constant.Instance.isConnect)
          {

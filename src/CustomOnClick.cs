@@ -93,6 +93,8 @@ public class CustomOnClick : MonoBehaviour {
     public void MissionStart()
     {
         MissionInfoCtl.mSelectIdx = 0;
+        // The list holds every difficulty's row, so no campaign difficulty is added to it.
+        DifficultyBtn.DifficultyLevel = 0;
         EpisodeCtl.missionIdx[MissionInfoCtl.mSelectIdx] = missionIdx;
 
         if (EpisodeCtl.missionIdx[MissionInfoCtl.mSelectIdx] > -1)
@@ -149,12 +151,6 @@ public class CustomOnClick : MonoBehaviour {
 
     void LateUpdate()
     {
-        // The flag stays set only while the start state is pending.
-        if (WaitPopup.state != WaitPopup.STATE.CustomMissionStart)
-        {
-            isCustomMission = false;
-        }
-
         // The row contents are refreshed every third frame.
         if (Time.frameCount % 3 == 0)
         {

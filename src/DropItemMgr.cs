@@ -88,6 +88,9 @@ public class DropItemMgr : MonoBehaviour
         this.gold += TableMgr.item_consumable[idx].Gold;
         this.Mmoney += TableMgr.item_consumable[idx].Mmoney;
         this.BP += TableMgr.item_consumable[idx].BP;
+        // The loot's gold and M reach the plane's run totals, which the landing pays out.
+        TagMgr.AirplaneCtl.gold += TableMgr.item_consumable[idx].Gold;
+        TagMgr.AirplaneCtl.MmoneyItem += TableMgr.item_consumable[idx].Mmoney;
         if (TagMgr.NPCMgr.Move_OnOff && idx == 0)
         {
             TagMgr.NPCMgr.Move_SucConditionCur++;

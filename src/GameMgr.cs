@@ -119,10 +119,14 @@ public class GameMgr : MonoBehaviour
 		yield return new WaitForEndOfFrame();
 
 		TagMgr.DropItemMgr.Init();
+		// Clears the last mission's goals and NPC lists before this run's segment NPCs register.
+		TagMgr.NPCMgr.Init();
 
 
 		MapMgr.Instance.InitTileSet();
 		StartCoroutine(MapMgr.Instance.LoadNextTileSet(SceneName));
+		StartCoroutine(MapMgr.Instance.LoadJumpMap());
+		StartCoroutine(MapMgr.Instance.LoadSuperFlyMap());
 		// StartPoint.Start sets this once the first tile set's objects wake; the airplane cannot
 		// be placed before that.
 		while (null == startPoint)
@@ -156,7 +160,8 @@ public class GameMgr : MonoBehaviour
 			fighterIndexTest = 0;
 		}
 
-		if (MainPivot.selectIdx >= TagMgr.AirplaneMgr.Objects.Length)
+		// A saved fighter that is not owned ('O') falls back to fighter 0, as MainPivot.Init does.
+		if (MainPivot.selectIdx >= TagMgr.AirplaneMgr.Objects.Length || Constant.Instance.userAirplaneIdx[MainPivot.selectIdx] != 'O')
 			MainPivot.selectIdx = 0;
 
 

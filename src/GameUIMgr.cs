@@ -711,9 +711,12 @@ public class GameUIMgr : MonoBehaviour
 
     public	void	InGame_GoLanding()
     {
-        if(0 >= TagMgr.AirplaneCtl.hp || false == Landing.isComplete)
+        // A cleared mission first shows the touch-me prompt; touching it (or the time running out)
+        // while it shows goes on to the results.
+        if(0 >= TagMgr.AirplaneCtl.hp || false == Landing.isComplete || inGame_touchMe.activeSelf)
         {
             inGame.SetActive (false);
+            inGame_touchMe.SetActive (false);
             S_M_G.SetActive(true);
             landing.SetActive (true);
 

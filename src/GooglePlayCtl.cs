@@ -151,7 +151,7 @@ public class GooglePlayCtl : MonoBehaviour {
 	/// <summary>
 	/// Reports the score and every achievement whose threshold is met. It does nothing while signed
 	/// out. Each crossed threshold is sent again on every call, with progress equal to that
-	/// threshold.
+	/// threshold, and at least 100 (a percentage: less does not unlock).
 	/// </summary>
 	public static void CheckGoogleAchievement() {
 		if (Social.localUser.authenticated) {
@@ -177,7 +177,7 @@ public class GooglePlayCtl : MonoBehaviour {
 			// Kill tiers are checked independently, so 1200 kills reports fresher, commonness,
 			// practiced and expert in one call.
 			if (NPCMgr.AircraftsDestroyed >= 50) {
-				Social.ReportProgress (achievement_planes_destroy__fresher, 50f, (bool success) => {
+				Social.ReportProgress (achievement_planes_destroy__fresher, 100f, (bool success) => {
 				});
 			}
 			if (NPCMgr.AircraftsDestroyed >= 300) {

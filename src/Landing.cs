@@ -36,6 +36,8 @@ public class Landing : MonoBehaviour
 
     bool isAd = false;
     bool isResult = false;
+    // Offline (or flagged) results are saved once per run, whether or not the lobby button shows.
+    bool isSaved = false;
     int MM;
 
 
@@ -183,6 +185,7 @@ public class Landing : MonoBehaviour
 
         isAd = false;
         isResult = false;
+        isSaved = false;
         time = 0.3f;
         facebookRankLoadingBar.SetActive(true);
         facebookLogin.SetActive(false);
@@ -413,8 +416,9 @@ public class Landing : MonoBehaviour
                 }
             }
         }
-        else if (!lobby.activeSelf)
+        else if (!isSaved)
         {
+            isSaved = true;
             TableMgr.SaveCheckResult(isComplete);
             lobby.SetActive(true);
             restart.SetActive(true);
@@ -630,17 +634,17 @@ public class Landing : MonoBehaviour
 
 
     }
+    // Init runs at the start of each run (MapMgr.GameStart), so the isComplete the mission's end
+    // set and the once-guard below hold until the next run.
     public void SetLanding()
     {
-        Init();
-
         Constant.Instance.CheckConnect();
 
         int score = (int)TagMgr.AirplaneCtl.Mmoney;
         int gold = TagMgr.AirplaneCtl.gold;
         // Money collected in flight counts double toward the score, on top of the distance flown
-        // along z.
-        int resuleScoer = score * 2;
+        // along z, and with the BP of the loot.
+        int resuleScoer = score * 2 + TagMgr.DropItemMgr.BP;
 
         int destroy = TagMgr.AirplaneCtl.MmoneyDestory;
         int item = TagMgr.AirplaneCtl.MmoneyItem;

@@ -360,6 +360,17 @@ public class MainUIMgr : MonoBehaviour {
 
         FacebookRank();
     }
+
+    void OnEnable()
+    {
+        // Shown again after a flight (sp is set once Start has run): the menu takes the state
+        // SetState left, as Loading gives it at Start.
+        if (null != sp)
+        {
+            AllOff();
+            Loading();
+        }
+    }
 	public static void GetTopFlyServer(){
 		if(null == stoTopfly){
 			com.shephertz.app42.paas.sdk.csharp.App42API.Initialize(Constant.Instance.apiKey , Constant.Instance.secretKey);
@@ -760,6 +771,7 @@ public class MainUIMgr : MonoBehaviour {
             }
             else
             {
+                callBackCustomCodeResponseUpdateDocumentByKeyValue = null;
                 BuyResult();
             }
         }
@@ -1005,9 +1017,9 @@ public class MainUIMgr : MonoBehaviour {
     {
 		isTutorial = true;
 
-		if(1 == Constant.Instance.userGroup){
+		if(1 == Constant.Instance.userCamp){
 			LoadingMgr.sceneName = LoadingMgr.SCENE_C_TUTORIAL;
-		}else if(2 == Constant.Instance.userGroup){
+		}else if(2 == Constant.Instance.userCamp){
 			LoadingMgr.sceneName = LoadingMgr.SCENE_A_TUTORIAL;
 		}
 
@@ -1184,13 +1196,18 @@ public class MainUIMgr : MonoBehaviour {
 
     public void MissionInfo_SetActive(bool b)
     {
+        GetComponentInChildren<MissionInfoCtl>(true).gameObject.SetActive(b);
     }
 
     public void MissionEp_SetActive(bool b)
     {
+        GetComponentInChildren<EpisodeCtl>(true).gameObject.SetActive(b);
     }
 
-	public void CustomMission_SetActive(bool b){}
+	public void CustomMission_SetActive(bool b)
+	{
+		GetComponentInChildren<CustomCtl>(true).gameObject.SetActive(b);
+	}
 
     public void Store_SetActive(bool b)
     {
@@ -1240,7 +1257,10 @@ public class MainUIMgr : MonoBehaviour {
 		TableMgr.SaveForPrefs (); 
 	}
 
-	public void CampChoice_SetActive(bool b){}
+	public void CampChoice_SetActive(bool b)
+	{
+		GetComponentInChildren<CampChoice>(true).gameObject.SetActive(b);
+	}
     //Main
     public void Main_GoMissionEp()
     {
@@ -1255,6 +1275,8 @@ public class MainUIMgr : MonoBehaviour {
             Main_SetActive(false);
             Store_SetActive(true);
             TagMgr.AirplaneCtl.gameObject.SetActive(false);
+            // The gold store leaves its pack index in selectidx: the store opens on the fighter flown.
+            StoreCtl.selectidx = MainPivot.selectIdx;
             TagMgr.MainPivot.SetOnOff(StoreCtl.selectidx);
         }
     }

@@ -29,6 +29,7 @@ public class Map : MonoBehaviour
 	void Start()
 	{
 		TagMgr.Map = this;
+		Init();
 	}
 
 	GameObject m;

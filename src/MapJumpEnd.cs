@@ -68,7 +68,7 @@ public class MapJumpEnd : MonoBehaviour
 			MapMgr.nowMapJump = null;
 			TagMgr.AirplaneCtl.SetSuperJump(false);
 
-			StartCoroutine(MapMgr.Instance.LoadJumpMap());
+			TagMgr.AirplaneCtl.StartCoroutine(MapMgr.Instance.LoadJumpMap());
 		}
 	}
 

@@ -154,6 +154,16 @@ public class MapMgr : Object
 
 		objectCtl.gameObject.SetActive(true);
 
+		// A new run: the mission's goals, time limit and results start afresh. MissionTimer reads
+		// the time itself in its first Start; later runs read it again here.
+		TagMgr.GameUIMgr.isResult = false;
+		TagMgr.GameUIMgr.landing.GetComponent<Landing>().Init();
+		TagMgr.NPCMgr.SetCheckResult(EpisodeCtl.CurrentMissionIdx());
+		if (TagMgr.MissionTimer != null)
+		{
+			TagMgr.MissionTimer.Start();
+		}
+
 		if (TagMgr.TopFly != null)
 		{
 			TagMgr.TopFly.Init();

@@ -27,7 +27,7 @@ public class MapSuperFlyEnd : MonoBehaviour {
 			TagMgr.AirplaneCtl.SetSuperFly(false);
 
 
-			StartCoroutine(MapMgr.Instance.LoadSuperFlyMap());
+			TagMgr.AirplaneCtl.StartCoroutine(MapMgr.Instance.LoadSuperFlyMap());
 			
 		}
 	}

@@ -86,10 +86,12 @@ public class MissionInfoCtl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The player picks a row; locked or empty rows are ignored.
+	/// The player picks a row (its number, as the row's button sends it); locked or empty rows
+	/// are ignored.
 	/// </summary>
-	public void Select(int row)
+	public void Select(string rowNo)
 	{
+		int row = int.Parse(rowNo);
 		if (row > -1 && row < MISSION_MAX && EpisodeCtl.missionIdx[row] != -1 && GetState(row) != STATE.Lock)
 		{
 			mSelectIdx = row;

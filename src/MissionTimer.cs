@@ -8,7 +8,7 @@ public class MissionTimer : MonoBehaviour
 	private TweenScale tween;
 	private Color colorBackup;
 	
-	void Start()
+	public void Start()
 	{
 		TagMgr.MissionTimer = this;
 		

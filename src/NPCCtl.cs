@@ -230,11 +230,10 @@ public class NPCCtl : MonoBehaviour
                 //耐久力回復
                 int HP = TableMgr.fighter[TagMgr.AirplaneCtl.tableIndex].HP * TableMgr.item_consumable[item_ConsumableIdx].RecoveryRate / 100;
                 TagMgr.AirplaneCtl.hp += HP;
-                // The clamp uses the table HP only. Any extra max HP used elsewhere (the HP bar
-                // adds Constant.Instance.HP_GetHP()) is ignored here.
-                if (TagMgr.AirplaneCtl.hp > (TableMgr.fighter[TagMgr.AirplaneCtl.tableIndex].HP))
+                // Capped at the max HP with upgrades, as the HP bar uses.
+                if (TagMgr.AirplaneCtl.hp > (TableMgr.fighter[TagMgr.AirplaneCtl.tableIndex].HP + Constant.Instance.HP_GetHP()))
                 {
-                    TagMgr.AirplaneCtl.hp = TableMgr.fighter[TagMgr.AirplaneCtl.tableIndex].HP;
+                    TagMgr.AirplaneCtl.hp = TableMgr.fighter[TagMgr.AirplaneCtl.tableIndex].HP + Constant.Instance.HP_GetHP();
                 }
 
                 if (-1 < TableMgr.item_consumable[item_ConsumableIdx].EffectIndex)
@@ -889,14 +888,17 @@ public class NPCCtl : MonoBehaviour
     /// </summary>
     public void CheckHP(int subHP, int bulletidx, bool isPlayer)
     {
+        // A unit dies once: a wreck (its splash trigger, a pick-up) takes no more damage.
+        if (NPCCtl.STATE.DIE == state)
+        {
+            return;
+        }
         hp -= subHP;
 
         if (null == TagMgr.AirplaneCtl)
         {
             return;
         }
-        // Nothing here blocks a unit already in DIE from running this block again. Callers must
-        // check the state first.
         if (hp <= 0)
         {
             SetState(NPCCtl.STATE.DIE);
@@ -1190,7 +1192,7 @@ public class NPCCtl : MonoBehaviour
                 // Two Location-2 units that collide each take the other's current HP as damage, so
                 // both are usually destroyed. Both values are read before either CheckHP runs.
                 NPCCtl ctl = o.GetComponent<NPCCtl>();
-                if (ctl.GetLocation() == 2)
+                if (ctl.GetLocation() == 2 && !ctl.IsState(NPCCtl.STATE.DIE))
                 {
                     int npcHp = this.hp;
                     int hp = ctl.hp;

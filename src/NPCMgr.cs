@@ -222,8 +222,7 @@ public class NPCMgr : MonoBehaviour {
 	{
 		int i;
 
-		// Picks the candidate pool by the plane's group, then adds npc2 to it; this Add changes
-		// npc0 or npc1 itself, not a copy, so repeated calls append npc2 again.
+		// Picks the candidate pool by the plane's group, then adds npc2 to a copy of it.
 		List<NPCCtl> _npc = npc0;
 		List<NPCCtl> npcidx = new List<NPCCtl>();
 
@@ -231,12 +230,12 @@ public class NPCMgr : MonoBehaviour {
 
 		if(TagMgr.AirplaneCtl.isGroup(1))
 		{
-			_npc = npc0;
+			_npc = new List<NPCCtl>(npc0);
 			if(Debug.isDebugBuild) Debug.Log("_npg " + _npc.Count);
 		}
 		else
 		{
-			_npc = npc1;
+			_npc = new List<NPCCtl>(npc1);
 			if(Debug.isDebugBuild) Debug.Log("_npg " + _npc.Count);
 		}
 

@@ -251,6 +251,8 @@ public class Popup : MonoBehaviour
                  
                 if(isYesNo)
                 {
+                    // GoShare's Share state is cleared first, or Share does nothing.
+                    WaitPopup.state = WaitPopup.STATE.None;
                     TagMgr.MainUIMgr.Share();
                 }
                 else

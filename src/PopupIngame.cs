@@ -227,9 +227,10 @@ public class PopupIngame : MonoBehaviour
 		//뒤로가기를 누르면
 		if (Input.GetKeyUp (KeyCode.Escape))
 		{
-            // Back runs the message action but, unlike the buttons, does not reset Time.timeScale.
+            // Back runs the message action and, like the buttons, resumes time.
             SetMsg();
             DestroyObject(gameObject);
+            Time.timeScale = 1f;
 		}
 	}
 

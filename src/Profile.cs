@@ -148,6 +148,7 @@ public class Profile : MonoBehaviour {
 			else {
 				Destroy((GameObject)TagMgr.MainUIMgr.waitPopup.Pop());
 				callBackInsert = null;
+				WaitPopup.state = WaitPopup.STATE.None;
 			}
 		}
 		//RemoveCallback

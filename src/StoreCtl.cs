@@ -21,7 +21,14 @@ public class StoreCtl : MonoBehaviour
         Reset();        
     }
 
+    /// <summary>
+    /// Shows only the fighters of the player's camp (all of them while no camp is chosen).
+    /// </summary>
     public void Reset()
     {
+        for (int i = 0; i < objects.Length; i++)
+        {
+            objects[i].SetActive(0 == AssemblyCSharp.Constant.Instance.userCamp || TableMgr.shop_fighter[i].Group == AssemblyCSharp.Constant.Instance.userCamp);
+        }
     }
 }

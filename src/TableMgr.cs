@@ -66,7 +66,8 @@ public class TableMgr
 		PlayerPrefs.SetInt("Fighter", MainPivot.selectIdx);
 		PlayerPrefs.Save();
 
-		if(isComplet) {
+		// Only a campaign mission moves the campaign on: a custom mission or the tutorial does not.
+		if(isComplet && !CustomOnClick.isCustomMission && !MainUIMgr.isTutorial) {
 			int g = EpisodeCtl.GetGroup();
 			int offset = -1;
 			int idx = 0;
@@ -360,6 +361,7 @@ public class TableMgr
 			offset++;
 		}
 		saveData [offset++] = Constant.Instance.CreateDB;
+		Int64ToByteSaveData(Constant.Instance.userCamp, ref offset);
 
 		if (FILE_LEN <= offset) {
 			Debug.Log ("SAVE FILE ERROR!!  " + Constant.Instance.GET_LOCAL_SAVE_FILENAME ());
@@ -432,6 +434,7 @@ public class TableMgr
 				Constant.Instance.userUp = new string (tmpChar);
 
 				Constant.Instance.CreateDB = saveData [offset++];
+				Constant.Instance.userCamp = (int)LongAtOffsetSaveData (ref offset);
 			}
 			if (Debug.isDebugBuild) {
 				Debug.Log ("NPCMgr.InfantryKilled : " + NPCMgr.InfantryKilled);

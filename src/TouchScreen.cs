@@ -77,10 +77,11 @@ public class TouchScreen : MonoBehaviour
 					
 					TagMgr.AirplaneCtl.InitAcceleration();
 					
-					// In the tutorial, isStart stays true and timeScale is left unchanged; the
-					// tutorial's first touch resumes time.
+					// In the tutorial, timeScale is left unchanged; the tutorial's first touch
+					// resumes time.
 					if (MainUIMgr.isTutorial)
 					{
+						isStart = false;
 						TagMgr.GameUIMgr.touchScreen.SetActive(false);
 						TagMgr.GameUIMgr.inGame.SetActive(true);
 						TagMgr.GameUIMgr.TouchScreen_GameStar();

@@ -40,6 +40,7 @@ namespace AssemblyCSharp
 		public string userNameKey = "UUID";
 		public string userBPKey = "bp";
 		public string userGroupKey = "group";
+		public string userCampKey = "camp";
 		public string userMKey = "m";
 		public string userGoldKey = "gold";
 		public string userNickKey = "nick";
@@ -57,9 +58,9 @@ namespace AssemblyCSharp
 		public string GOOGLE_AD_ID_AD = "<ADMOB_AD_UNIT_ID>";
 		public string GOOGLE_AD_ID_RESULT = "none";
 		public string unityAD = "https://www.youtube.com/channel/EXAMPLE_CHANNEL_ID";
-		public string InmobiAppID = "<INMOBI_APP_ID>";
-		public string InmobiMain = "<INMOBI_PLACEMENT_ID>";
-		public string AdColonyAppID = "<ADCOLONY_APP_ID>";
+		public string InmobiAppID = "none";
+		public string InmobiMain = "none";
+		public string AdColonyAppID = "none";
 		public string AdColonyZoneID1 = "<ADCOLONY_ZONE_ID_1>";
 		public string AdColonyZoneID2 = "<ADCOLONY_ZONE_ID_2>";
 		public string AdColonyZoneID3 = "<ADCOLONY_ZONE_ID_3>";
@@ -113,7 +114,14 @@ namespace AssemblyCSharp
 		public string gameName = "pilot";
 
 		public int userBP = 0;
+		/// <summary>
+		/// The experience gained after each flight ("group" on the server, shown as the level).
+		/// </summary>
 		public int userGroup = 0;
+		/// <summary>
+		/// The camp chosen in CampChoice: 0 none yet, 1 or 2.
+		/// </summary>
+		public int userCamp = 0;
 		public string rankName = ("ww1-global-all");
 		public string rankScoreId = string.Empty;
 		public string description = ("ww1");
@@ -251,6 +259,7 @@ namespace AssemblyCSharp
 			users.Add(userNickKey, userNick);
 			users.Add(userBPKey, userBP);
 			users.Add(userGroupKey, userGroup);
+			users.Add(userCampKey, userCamp);
 			users.Add(userMKey, userM);
 			users.Add(userGoldKey, userGold);
 			users.Add(userAirplaneIdxKey, userAirplaneIdx);
@@ -777,6 +786,12 @@ namespace AssemblyCSharp
 			}
 			if (userDataMgr.GetField(userGroupKey) != null) {
 				userGroup = int.Parse(userDataMgr.GetField(userGroupKey).str);
+			}
+			else {
+				isUserDataUpdate = true;
+			}
+			if (userDataMgr.GetField(userCampKey) != null) {
+				userCamp = int.Parse(userDataMgr.GetField(userCampKey).str);
 			}
 			else {
 				isUserDataUpdate = true;

@@ -36,10 +36,10 @@ namespace AssemblyCSharp {
 						Debug.Log("GetRank is  : " + scoreList[index].GetRank());
 						}
 						
-						// Labels are written only while nationMyRankLoading is set. Every score
+						// Labels are written only while nationMyRankLoading is active. Every score
 						// writes to the same labels, so the last one in the list is what stays
 						// shown.
-						if (TagMgr.MainUIMgr.nationMyRankLoading)
+						if (TagMgr.MainUIMgr.nationMyRankLoading.activeSelf)
 						{
 							TagMgr.RankingNationMyCtl.myRank.text = scoreList[index].GetRank();
 							// "#,###" groups thousands, so 1234567 shows as "1,234,567". A score

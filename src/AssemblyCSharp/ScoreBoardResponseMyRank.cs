@@ -33,9 +33,8 @@ namespace AssemblyCSharp {
 						Debug.Log("GetRank is  : " + scoreList[index].GetRank());
 						}
 						
-						// This tests activeSelf of allRankLoading, where the country version tests
-						// nationMyRankLoading directly. Each score overwrites the same labels, so
-						// the last one in the list is what stays shown.
+						// Labels are written only while allRankLoading is active. Each score
+						// overwrites the same labels, so the last one in the list is what stays shown.
 						if (TagMgr.MainUIMgr.allRankLoading.activeSelf)
 						{
 							TagMgr.RankingCtl.myRank.text = scoreList[index].GetRank();

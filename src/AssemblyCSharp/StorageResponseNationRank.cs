@@ -21,6 +21,7 @@ namespace AssemblyCSharp
 			result = response.ToString();
 			if(response is Storage){
 				Storage storage = (Storage)response;
+				TagMgr.RankingNationCtl.InitRankOnClick();
 				IList<Storage.JSONDocument> jsonDocList = storage.GetJsonDocList();
 				for(int i = 0;i<storage.GetJsonDocList().Count;i++){
 					bool sameName = false;

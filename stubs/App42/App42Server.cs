@@ -93,7 +93,8 @@ namespace com.shephertz.app42.paas.sdk.csharp
 
 		// ---- delivery
 
-		// Runs the request now; the answer or the fault reaches the callback on the next frame.
+		// Runs the request now; the answer or the fault reaches the callback a frame later, once what the
+		// caller switched on has started (a real answer takes longer than a frame).
 		internal static void Send(App42CallBack cb, Func<object> work)
 		{
 			object result = null;
@@ -117,7 +118,7 @@ namespace com.shephertz.app42.paas.sdk.csharp
 			{
 				return;
 			}
-			UnityEngine.Host.Post(() =>
+			UnityEngine.Host.Post(() => UnityEngine.Host.Post(() =>
 			{
 				try
 				{
@@ -134,7 +135,7 @@ namespace com.shephertz.app42.paas.sdk.csharp
 				{
 					Console.WriteLine("App42: callback " + cb.GetType().Name + " threw " + e.GetType().Name + ": " + e.Message);
 				}
-			});
+			}));
 		}
 
 		internal static App42Exception Fault(int http, int app, string message, string details)

@@ -235,6 +235,8 @@ namespace UnityEngine
 				{
 					MonoBehaviour mb = c as MonoBehaviour;
 					if (mb == null || mb.destroyed || mb.started || !mb.enabledState) continue;
+					// As Unity: a behaviour destroyed before its first frame never starts.
+					if (pendingDestroy.Contains(mb) || pendingDestroy.Contains(go)) continue;
 					mb.started = true;
 					Message(mb, "Start");
 				}

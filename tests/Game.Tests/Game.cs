@@ -30,6 +30,8 @@ public static class Game
 		if (AssemblyLoadContext.GetLoadContext(typeof(Game).Assembly) != AssemblyLoadContext.Default)
 		{
 			Scenes.Register();
+			// The same dice every run, so that a test takes the same path each time.
+			UnityEngine.Random.seed = 1;
 			Host.offline = offline;
 			Host.dataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 			return false;

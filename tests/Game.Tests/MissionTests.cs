@@ -1,0 +1,154 @@
+using System.Linq;
+using AssemblyCSharp;
+using com.shephertz.app42.paas.sdk.csharp;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class MissionTests
+{
+	// J8 and J11: a first camp choice goes to the server and the file, and opens that camp's tutorial.
+	[Fact]
+	public void FirstCampChoiceIsSavedAndStartsThatCampsTutorial()
+	{
+		if (Game.Isolate()) return;
+		Game.Boot();
+		Game.Do("click MainUIMgr Main_GoCampChoice");
+		Game.Do("click CampChoice TheCentralPowers");
+		Game.Do("click CampChoice SelectCampChoice");
+		Host.Run(3);
+		Assert.Contains(App42Server.Documents("WW1DB", "Users"), d => d.Contains(Constant.Instance.userName) && d.Replace(" ", "").Contains("\"camp\":\"2\""));
+		Assert.True(Loaded("GameScene_A_Tutorial"));
+		Assert.True(MainUIMgr.isTutorial);
+		Constant.Instance.userCamp = 0;
+		TableMgr.LoadForDecrypt(false);
+		Assert.Equal(2, Constant.Instance.userCamp);
+	}
+
+	// The experience a flight adds to userGroup leaves the camp as chosen.
+	[Fact]
+	public void CampSurvivesTheExperienceOfAFlight()
+	{
+		if (Game.Isolate()) return;
+		PlayerPrefs.SetInt("inited", 1);
+		Game.Boot();
+		Game.Do("click MainUIMgr Main_GoCampChoice");
+		Game.Do("click CampChoice SelectTheAllies");
+		Game.Do("click CampChoice SelectCampChoice");
+		Host.Run(3);
+		Constant.Instance.UserSetGroup(Constant.Instance.UserGetGroup() + 1500);
+		TableMgr.SaveForEncrypt(true);
+		MainUIMgr.isTutorial = false;
+		TagMgr.MainUIMgr.Statr_GameScene_Tutorial();
+		Host.Run(1);
+		Assert.True(Loaded("GameScene_C_Tutorial"));
+		TableMgr.LoadForDecrypt(false);
+		Assert.Equal(1, Constant.Instance.userCamp);
+		Assert.Equal(1500, Constant.Instance.userGroup);
+	}
+
+	// J9: a locked episode does not open; an open one lists its missions, and the picked mission
+	// starts with its time limit.
+	[Fact]
+	public void OpenEpisodesMissionStartsWithItsTimeLimit()
+	{
+		if (Game.Isolate()) return;
+		PlayerPrefs.SetInt("inited", 1);
+		PlayerPrefs.SetInt("Fighter", 0);
+		Game.Boot();
+		Game.Do("click MainUIMgr Main_GoMissionEp");
+		Game.Do("click Episode1 OnClick");
+		Assert.False(TagMgr.MissionInfoCtl != null && TagMgr.MissionInfoCtl.gameObject.activeSelf);
+		Game.Do("click Episode0 OnClick");
+		Assert.True(TagMgr.MissionInfoCtl.gameObject.activeSelf);
+		Assert.True(TagMgr.MissionInfoCtl.locks[1].activeSelf);
+		Game.Do("send MissionInfo Select 1");
+		Assert.Equal(0, MissionInfoCtl.mSelectIdx);
+		// As if mission 0 were won: mission 1 is open.
+		Constant.Instance.saveData1[21] = (byte)MissionInfoCtl.STATE.Current;
+		Game.Do("click Difficulty0 Select");
+		Game.Do("send MissionInfo Select 1");
+		Game.Do("click MainUIMgr MissionInfo_StartMission");
+		Host.Run(10);
+		Assert.True(Loaded("GameScene"));
+		Game.Do("click MainUIMgr TouchScreen_GameStar");
+		Assert.Equal(3, EpisodeCtl.CurrentMissionIdx());
+		Assert.InRange(TagMgr.SpotCtl.LimitedTime, 55f, 60f);
+		Assert.True(TagMgr.MissionTimer.gameObject.activeSelf);
+	}
+
+	// The save's promotions: the mission played completes, the next opens, and a completed
+	// episode gets its medal and opens the next episode.
+	[Fact]
+	public void WonMissionsPromoteTheSave()
+	{
+		if (Game.Isolate()) return;
+		PlayerPrefs.SetInt("inited", 1);
+		PlayerPrefs.SetInt("Fighter", 0);
+		Game.Boot();
+		Game.Do("click MainUIMgr Main_GoMissionEp");
+		Game.Do("click Episode0 OnClick");
+		TableMgr.SaveCheckResult(true);
+		byte[] s = Constant.Instance.saveData1;
+		Assert.Equal(new byte[] { 1, 2, 1, 0 }, new[] { s[0], s[20], s[21], s[22] });
+		Assert.Equal(1, s[32]);
+		Game.Do("send MissionInfo Select 1");
+		TableMgr.SaveCheckResult(true);
+		Assert.Equal(new byte[] { 2, 1, 2, 2 }, new[] { s[0], s[1], s[20], s[21] });
+		Game.Do("click MainUIMgr MissionInfo_GoEp");
+		Assert.Equal("MD_img_medal02", GameObject.Find("Episode0").GetComponent<EpisodeOnClick>().medal_s.spriteName);
+		Assert.False(GameObject.Find("Episode1").GetComponent<EpisodeOnClick>().img_lock.activeSelf);
+		TableMgr.LoadForDecrypt(false);
+		Assert.Equal(1, Constant.Instance.saveData1[1]);
+	}
+
+	// J10: the fee is paid once and the custom mission starts at its own row, whatever difficulty
+	// the campaign was left at; winning it moves no campaign mission. Short of M, it is refused.
+	[Fact]
+	public void CustomMissionChargesItsFeeOnceAndLeavesTheCampaign()
+	{
+		if (Game.Isolate()) return;
+		PlayerPrefs.SetInt("inited", 1);
+		PlayerPrefs.SetInt("Fighter", 0);
+		Game.Boot();
+		Game.Do("click MainUIMgr Main_GoMissionEp");
+		Game.Do("click Episode0 OnClick");
+		Game.Do("click Difficulty1 Select");
+		Game.Do("click MainUIMgr MissionInfo_GoEp");
+		Game.Do("click MainUIMgr MissionEp_GoCustomMission");
+		Game.Do("click mission_01(Clone) MissionStart");
+		Host.Run(10);
+		Assert.True(Loaded("GameScene"));
+		Assert.Equal(2000, Constant.Instance.userM);
+		Assert.Contains(App42Server.Documents("WW1DB", "Users"), d => d.Contains(Constant.Instance.userName) && d.Replace(" ", "").Contains("\"m\":\"2000\""));
+		Assert.Equal(30, EpisodeCtl.CurrentMissionIdx());
+		Game.Do("click MainUIMgr TouchScreen_GameStar");
+		Host.Run(1);
+		byte[] before = (byte[])Constant.Instance.saveData1.Clone();
+		TableMgr.SaveCheckResult(true);
+		Assert.Equal(before, Constant.Instance.saveData1);
+		Assert.Equal(2000, Constant.Instance.userM);
+	}
+
+	[Fact]
+	public void CustomMissionIsRefusedWhenShortOfM()
+	{
+		if (Game.Isolate()) return;
+		PlayerPrefs.SetInt("inited", 1);
+		PlayerPrefs.SetInt("Fighter", 0);
+		Game.Boot();
+		Constant.Instance.userM = 1000;
+		Game.Do("click MainUIMgr Main_GoMissionEp");
+		Game.Do("click MainUIMgr MissionEp_GoCustomMission");
+		Game.Do("click mission_01(Clone) MissionStart");
+		Host.Run(3);
+		Assert.Equal(1000, Constant.Instance.userM);
+		Assert.False(Loaded("LoadingUIScene"));
+		Assert.NotNull(Object.FindObjectOfType<Popup>());
+	}
+
+	static bool Loaded(string scene)
+	{
+		return Enumerable.Range(0, SceneManager.sceneCount).Any(i => SceneManager.GetSceneAt(i).name == scene);
+	}
+}
