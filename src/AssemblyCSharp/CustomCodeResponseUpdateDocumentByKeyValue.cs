@@ -1,45 +1,10 @@
-using System;
-using com.shephertz.app42.paas.sdk.csharp;
-
 namespace AssemblyCSharp
 {
 	/// <summary>
-	/// Callback of the server's UpdateDocumentByKeyValue custom code. Poll getAttErrorCode: it stays
-	/// at STATUS_WATEING until a callback runs.
+	/// Callback of the server's UpdateDocumentByKeyValue custom code: the custom-code callback
+	/// under the name its callers use.
 	/// </summary>
-	public class CustomCodeResponseUpdateDocumentByKeyValue : App42CallBack
+	public class CustomCodeResponseUpdateDocumentByKeyValue : CustomCodeResponse
 	{
-		private int httpErrorCode;
-		private string result = string.Empty;
-		private int appErrorCode = Constant.STATUS_WATEING;
-
-		public CustomCodeResponseUpdateDocumentByKeyValue() { }
-
-		public void OnSuccess(object response)
-		{
-			result = response.ToString();
-			appErrorCode = Constant.STATUS_SUCCESS;
-		}
-
-		public void OnException(Exception e)
-		{
-			result = e.ToString();
-			App42Exception ex = (App42Exception)e;
-			httpErrorCode = ex.GetHttpErrorCode();
-			appErrorCode = ex.GetAppErrorCode();
-		}
-
-		public string getResult()
-		{
-			return result;
-		}
-		public int getHttpErrorCode()
-		{
-			return httpErrorCode;
-		}
-		public int getAttErrorCode()
-		{
-			return appErrorCode;
-		}
 	}
 }
