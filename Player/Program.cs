@@ -163,15 +163,9 @@ public static class Program
 			AssemblyCSharp.Constant c = AssemblyCSharp.Constant.Instance;
 			s += " | BP " + c.userBP + " M " + c.userM + " gold " + c.userGold;
 		}
-		if (TagMgr.GameUIMgr != null && TagMgr.GameUIMgr.inGame.activeInHierarchy && TagMgr.UIGame != null)
+		if (TagMgr.GameUIMgr != null && TagMgr.GameUIMgr.inGame.activeInHierarchy && TagMgr.AirplaneCtl != null && TagMgr.UIGame != null && TagMgr.AirPlaneHP != null)
 		{
-			s += " | " + Flight();
-		}
-		// Where the plane flies (the nearest of the three lanes, climbed or not) and its HP (the fuel) in tenths.
-		if (TagMgr.GameUIMgr != null && TagMgr.GameUIMgr.inGame.activeInHierarchy && TagMgr.AirplaneCtl != null && TagMgr.AirPlaneHP != null)
-		{
-			Vector3 p = TagMgr.AirplaneCtl.transform.position;
-			s += " | plane " + (p.x < -10 ? "left" : p.x > 10 ? "right" : "centre") + (p.y > 6 ? " up" : "") + " HP " + Math.Ceiling(TagMgr.AirPlaneHP.fBar.fillAmount * 10) * 10 + "%";
+			s += Flight();
 		}
 		// The rival banner in flight, and the ranking board shown with its filled rows and my row.
 		if (TagMgr.TopFly != null && TagMgr.TopFly.gameObject.activeInHierarchy && TagMgr.TopFly.userNkck.text != "")
@@ -216,10 +210,10 @@ public static class Program
 	}
 
 	// The in-flight HUD: the gun's magazine icons, the weapon and power-up buttons shown with their
-	// counts, the money label, the enemy HP bars shown, the loot text, and the units destroyed.
+	// counts, the money label, the enemy HP bars shown, the loot text, the units destroyed, and the plane.
 	static string Flight()
 	{
-		string s = "gun " + Array.FindAll(TagMgr.BtnGun.guns, g => g.gameObject.activeSelf).Length + "/" + TagMgr.BtnGun.guns.Length;
+		string s = " | gun " + Array.FindAll(TagMgr.BtnGun.guns, g => g.gameObject.activeSelf).Length + "/" + TagMgr.BtnGun.guns.Length;
 		foreach (MonoBehaviour b in new MonoBehaviour[] { TagMgr.BtnMissile, TagMgr.BtnBomb, TagMgr.BtnMagnet, TagMgr.BtnBoosterUp, TagMgr.BtnDummy })
 		{
 			if (b != null && b.gameObject.activeSelf)
@@ -237,7 +231,10 @@ public static class Program
 		{
 			s += " \"" + t.text.text + "\"";
 		}
-		return s + " destroyed " + TagMgr.AirplaneCtl.MmoneyDestory;
+		s += " destroyed " + TagMgr.AirplaneCtl.MmoneyDestory;
+		// Where the plane flies (the nearest of the three lanes, climbed or not) and its HP (the fuel) in tenths.
+		Vector3 p = TagMgr.AirplaneCtl.transform.position;
+		return s + " | plane " + (p.x < -10 ? "left" : p.x > 10 ? "right" : "centre") + (p.y > 6 ? " up" : "") + " HP " + Math.Ceiling(TagMgr.AirPlaneHP.fBar.fillAmount * 10) * 10 + "%";
 	}
 
 	// The active object of that name; a path with '/' is searched from the roots.
