@@ -34,8 +34,7 @@ public class BootTests
 	public void ReturningPlayerSeesTheMenuWithTheFighterAtTheStart()
 	{
 		if (Game.Isolate()) return;
-		PlayerPrefs.SetInt("inited", 1);
-		Game.Boot();
+				Game.Boot(returning: true);
 		Assert.True(TagMgr.MainUIMgr.main.activeSelf);
 		Vector3 d = TagMgr.AirplaneCtl.transform.position - GameMgr.startPoint.position;
 		Assert.True(new Vector2(d.x, d.z).magnitude < 10, "fighter at " + TagMgr.AirplaneCtl.transform.position);

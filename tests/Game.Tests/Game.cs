@@ -59,9 +59,14 @@ public static class Game
 		System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e).Throw();
 	}
 
-	// Boots from LoginUIScene through the consent answers to the main menu.
-	public static void Boot()
+	// Boots from LoginUIScene through the consent answers to the main menu; a returning player
+	// has played before (PlayerPrefs "inited"), so the menu opens on its main panel.
+	public static void Boot(bool returning = false)
 	{
+		if (returning)
+		{
+			PlayerPrefs.SetInt("inited", 1);
+		}
 		UnityEngine.SceneManagement.SceneManager.LoadScene("LoginUIScene");
 		Host.Run(0.5f);
 		Do("send AgreedVelrovo agreedPersonSuccess ok");

@@ -30,8 +30,7 @@ public class MissionTests
 	public void CampSurvivesTheExperienceOfAFlight()
 	{
 		if (Game.Isolate()) return;
-		PlayerPrefs.SetInt("inited", 1);
-		Game.Boot();
+				Game.Boot(returning: true);
 		Game.Do("click MainUIMgr Main_GoCampChoice");
 		Game.Do("click CampChoice SelectTheAllies");
 		Game.Do("click CampChoice SelectCampChoice");
@@ -53,9 +52,8 @@ public class MissionTests
 	public void OpenEpisodesMissionStartsWithItsTimeLimit()
 	{
 		if (Game.Isolate()) return;
-		PlayerPrefs.SetInt("inited", 1);
-		PlayerPrefs.SetInt("Fighter", 0);
-		Game.Boot();
+				PlayerPrefs.SetInt("Fighter", 0);
+		Game.Boot(returning: true);
 		Game.Do("click MainUIMgr Main_GoMissionEp");
 		Game.Do("click Episode1 OnClick");
 		Assert.False(TagMgr.MissionInfoCtl != null && TagMgr.MissionInfoCtl.gameObject.activeSelf);
@@ -83,9 +81,8 @@ public class MissionTests
 	public void WonMissionsPromoteTheSave()
 	{
 		if (Game.Isolate()) return;
-		PlayerPrefs.SetInt("inited", 1);
-		PlayerPrefs.SetInt("Fighter", 0);
-		Game.Boot();
+				PlayerPrefs.SetInt("Fighter", 0);
+		Game.Boot(returning: true);
 		Game.Do("click MainUIMgr Main_GoMissionEp");
 		Game.Do("click Episode0 OnClick");
 		TableMgr.SaveCheckResult(true);
@@ -108,9 +105,8 @@ public class MissionTests
 	public void CustomMissionChargesItsFeeOnceAndLeavesTheCampaign()
 	{
 		if (Game.Isolate()) return;
-		PlayerPrefs.SetInt("inited", 1);
-		PlayerPrefs.SetInt("Fighter", 0);
-		Game.Boot();
+				PlayerPrefs.SetInt("Fighter", 0);
+		Game.Boot(returning: true);
 		Game.Do("click MainUIMgr Main_GoMissionEp");
 		Game.Do("click Episode0 OnClick");
 		Game.Do("click Difficulty1 Select");
@@ -134,9 +130,8 @@ public class MissionTests
 	public void CustomMissionIsRefusedWhenShortOfM()
 	{
 		if (Game.Isolate()) return;
-		PlayerPrefs.SetInt("inited", 1);
-		PlayerPrefs.SetInt("Fighter", 0);
-		Game.Boot();
+				PlayerPrefs.SetInt("Fighter", 0);
+		Game.Boot(returning: true);
 		Constant.Instance.userM = 1000;
 		Game.Do("click MainUIMgr Main_GoMissionEp");
 		Game.Do("click MainUIMgr MissionEp_GoCustomMission");
