@@ -148,6 +148,12 @@ public static class Program
 					s += " " + c.gameObject.name;
 				}
 			}
+			// The tutorial's tips shown.
+			Tutorial tutorial = ui is GameUIMgr ? ui.GetComponentInChildren<Tutorial>() : null;
+			foreach (GameObject tip in tutorial != null ? new[] { tutorial.tutorial_tip01, tutorial.tutorial_tip02, tutorial.tutorial_tip03, tutorial.tutorial_tip04 } : new GameObject[0])
+			{
+				s += tip.activeSelf ? " " + tip.name : "";
+			}
 		}
 		// The popups up (message row and text) and the wait popups spinning.
 		foreach (Popup p in UnityEngine.Object.FindObjectsOfType<Popup>())

@@ -90,6 +90,17 @@ public static partial class Scenes
 			npc.AddComponent<Animator>();
 			npc.AddComponent<NPCCtl>().tableIndex = rows[i];
 		}
+		// The tutorial's segment: four more of that infantry down the middle lane, so that five
+		// can carry the supply crates of mission 180/181's goal (NPCMgr.SetDropItem picks them).
+		for (int i = 0; MainUIMgr.isTutorial && i < 4; i++)
+		{
+			GameObject npc = Child(objects, "NPC" + rows[0]);
+			npc.transform.localPosition = new Vector3(0, 0, 400 + 100 * i);
+			npc.AddComponent<SphereCollider>().radius = 6;
+			npc.AddComponent<Rigidbody>().isKinematic = true;
+			npc.AddComponent<Animator>();
+			npc.AddComponent<NPCCtl>().tableIndex = rows[0];
+		}
 		// Pick-ups along the middle lane: coins, then missiles, bombs, the magnet, fuel and a shield.
 		int[] items = { 23, 23, 23, 36, 37, 24, 31, 25, 25, 38, 33 };
 		for (int i = 0; i < items.Length; i++)

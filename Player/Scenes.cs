@@ -128,6 +128,31 @@ public static partial class Scenes
 		GameObject go = new GameObject("GameMgr");
 		GameMgr mgr = go.AddComponent<GameMgr>();
 		mgr.bombBar = Prefab("bombBar");
+		if (tutorial != null)
+		{
+			go.AddComponent<TutorialStart>();
+		}
+	}
+
+	// The tutorial scene's part: once the game has loaded, the flight begins paused on the touch
+	// screen, whose tap (NGUI's OnClick on it: TouchScreen_CountStart) counts down to tip 1.
+	class TutorialStart : MonoBehaviour
+	{
+		void Update()
+		{
+			if (!TagMgr.GameMgr.bLoadingCpmplete)
+			{
+				return;
+			}
+			enabled = false;
+			TagMgr.AirplaneCtl.InitUpgrade();
+			MapMgr.Instance.GameStart();
+			TagMgr.MainUIMgr.gameObject.SetActive(false);
+			TagMgr.GameUIMgr.gameObject.SetActive(true);
+			TagMgr.GameUIMgr.InitBoosterBtn();
+			TagMgr.GameUIMgr.touchScreen.SetActive(true);
+			Time.timeScale = 0;
+		}
 	}
 
 	static void SoundMgrScene()

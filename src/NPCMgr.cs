@@ -289,12 +289,6 @@ public class NPCMgr : MonoBehaviour {
 					{
 						continue;
 					}
-					// Stops this slot once the first candidate was picked, even if count is not
-					// reached.
-					if(rand <= 0)
-					{
-						break;
-					}
 				}
 
 				npcidx.Clear();

@@ -25,6 +25,38 @@ public class MissionTests
 		Assert.Equal(2, Constant.Instance.userCamp);
 	}
 
+	// J11: the tutorial flight begins on the touch screen, whose tap counts down to tip 1; the first
+	// and the fifth supply crate bring tips 2 and 3 with time stopped, and taps close them and tip 4.
+	[Fact]
+	public void TutorialFlightShowsItsTipsAtItsSteps()
+	{
+		if (Game.Isolate()) return;
+		Game.Boot();
+		Game.Do("click MainUIMgr Main_GoCampChoice");
+		Game.Do("click CampChoice SelectTheAllies");
+		Game.Do("click CampChoice SelectCampChoice");
+		Host.Run(10);
+		Assert.True(TagMgr.GameUIMgr.touchScreen.activeInHierarchy);
+		Game.Do("click touchScreen TouchScreen_CountStart");
+		Host.Run(5);
+		Tutorial tutorial = TagMgr.GameUIMgr.tutorial.GetComponent<Tutorial>();
+		Assert.True(tutorial.tutorial_tip01.activeInHierarchy);
+		Game.Do("click Tutorial TouchTutorial");
+		Host.Run(30);
+		Assert.True(tutorial.tutorial_tip02.activeInHierarchy);
+		Assert.Equal(1, TagMgr.NPCMgr.Move_SucConditionCur);
+		Game.Do("tap");
+		Host.Run(60);
+		Assert.True(tutorial.tutorial_tip03.activeInHierarchy);
+		Assert.Equal(5, TagMgr.NPCMgr.Move_SucConditionCur);
+		Game.Do("tap");
+		Assert.True(tutorial.tutorial_tip04.activeInHierarchy);
+		Assert.Equal(0f, Time.timeScale);
+		Game.Do("tap");
+		Assert.False(tutorial.gameObject.activeSelf);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
 	// The experience a flight adds to userGroup leaves the camp as chosen.
 	[Fact]
 	public void CampSurvivesTheExperienceOfAFlight()
