@@ -1,4 +1,5 @@
-// Stand-in for App42 (the game's server): one in-memory server in the process that stores users, documents, scores and files and runs the custom code.
+// Stand-in for App42 (the game's server): one server in the process that stores users, documents, scores and files and runs the custom code,
+// keeping them in a file in the data folder: read when it starts (its first request), written when a request changes them.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -47,10 +48,51 @@ namespace com.shephertz.app42.paas.sdk.csharp
 		static Dictionary<string, Dictionary<string, Entry>> games = new Dictionary<string, Dictionary<string, Entry>>();
 		static Dictionary<string, FileEntry> files = new Dictionary<string, FileEntry>();	// "user/name"
 		static long seq;
+		static bool started;
+		static string written;
 
 		static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+		static readonly JsonSerializerOptions fileOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping, IncludeFields = true };
+
+		class State
+		{
+			public Dictionary<string, string[]> users = new Dictionary<string, string[]>();
+			public Dictionary<string, List<Doc>> docs = new Dictionary<string, List<Doc>>();
+			public Dictionary<string, Dictionary<string, Entry>> games = new Dictionary<string, Dictionary<string, Entry>>();
+			public Dictionary<string, FileEntry> files = new Dictionary<string, FileEntry>();
+			public long seq;
+		}
+
+		static string StatePath { get { return Path.Combine(UnityEngine.Host.dataPath, "app42server.json"); } }
+
+		static void Save()
+		{
+			string text = JsonSerializer.Serialize(new State { users = users, docs = docs, games = games, files = files, seq = seq }, fileOptions);
+			if (text != written)
+			{
+				System.IO.File.WriteAllText(StatePath, text);
+				written = text;
+			}
+		}
 
 		// ---- for tests and the start program
+
+		// The server starts: it takes what it kept in the data folder, or starts empty.
+		public static void Load()
+		{
+			started = true;
+			written = System.IO.File.Exists(StatePath) ? System.IO.File.ReadAllText(StatePath) : null;
+			State s = written != null ? JsonSerializer.Deserialize<State>(written, fileOptions) : new State();
+			users = s.users;
+			docs = s.docs;
+			games = s.games;
+			files = s.files;
+			seq = s.seq;
+			if (written != null)
+			{
+				Console.WriteLine("App42: server data read from " + StatePath + ": " + users.Count + " users, " + docs.Values.Sum(l => l.Count) + " documents");
+			}
+		}
 
 		public static void Reset()
 		{
@@ -105,9 +147,14 @@ namespace com.shephertz.app42.paas.sdk.csharp
 			}
 			else
 			{
+				if (!started)
+				{
+					Load();
+				}
 				try
 				{
 					result = work();
+					Save();
 				}
 				catch (App42Exception e)
 				{
@@ -140,6 +187,7 @@ namespace com.shephertz.app42.paas.sdk.csharp
 
 		internal static App42Exception Fault(int http, int app, string message, string details)
 		{
+			Console.WriteLine("App42: " + app + " " + details);
 			JsonObject fault = new JsonObject
 			{
 				["httpErrorCode"] = http.ToString(),
@@ -172,6 +220,7 @@ namespace com.shephertz.app42.paas.sdk.csharp
 			{
 				throw Fault(401, 2003, "Unauthorized", "UserName/Password did not match. Authentication Failed.");
 			}
+			Console.WriteLine("App42: user " + name + " signed in");
 			return u[1];
 		}
 

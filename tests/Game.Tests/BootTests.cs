@@ -18,6 +18,16 @@ public class BootTests
 		Assert.Contains(App42Server.Documents("WW1DB", "Users"), d => d.Contains(user));
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "pilot" + user + ".bytes")));
 		Assert.NotNull(TagMgr.MainUIMgr);
+
+		// A second start on the same data folder: the server reads back what it kept, and the
+		// player signs in to the account found there instead of creating it again.
+		Host.Reset();
+		App42Server.Load();
+		Assert.Equal(new[] { user }, App42Server.UserNames());
+		Game.Boot();
+		Assert.Equal(new[] { user }, App42Server.UserNames());
+		Assert.Single(App42Server.Documents("WW1DB", "Users"));
+		Assert.NotNull(TagMgr.MainUIMgr);
 	}
 
 	[Fact]
