@@ -155,6 +155,16 @@ public static class Program
 				s += tip.activeSelf ? " " + tip.name : "";
 			}
 		}
+		// Texts that follow the chosen language: the language named in Options, the missions' titles listed.
+		if (TagMgr.MainUIMgr != null && TagMgr.MainUIMgr.option.activeInHierarchy)
+		{
+			s += " | language " + TagMgr.MainUIMgr.option.GetComponent<Option>().LanguageLab.text;
+		}
+		MissionInfoCtl info = TagMgr.MainUIMgr != null ? TagMgr.MainUIMgr.GetComponentInChildren<MissionInfoCtl>() : null;
+		if (info != null)
+		{
+			s += " | missions " + string.Join(", ", Array.FindAll(Array.ConvertAll(info.titles, l => l.text), t => t != ""));
+		}
 		// The popups up (message row and text) and the wait popups spinning.
 		foreach (Popup p in UnityEngine.Object.FindObjectsOfType<Popup>())
 		{
@@ -182,12 +192,17 @@ public static class Program
 		{
 			s += Board(TagMgr.RankingCtl) + Board(TagMgr.RankingNationCtl) + Board(TagMgr.RankingNationMyCtl) + Board(TagMgr.RankingFacebookCtl);
 		}
+		// The landing's top flyers with the results (its rows sit on the in-flight HUD's object).
+		if (TagMgr.GameUIMgr != null && TagMgr.GameUIMgr.landing.activeInHierarchy)
+		{
+			s += Board(TagMgr.RankingIngameCtl, true);
+		}
 		return s;
 	}
 
-	static string Board(MonoBehaviour board)
+	static string Board(MonoBehaviour board, bool shown = false)
 	{
-		if (board == null || !board.gameObject.activeInHierarchy)
+		if (board == null || !shown && !board.gameObject.activeInHierarchy)
 		{
 			return "";
 		}

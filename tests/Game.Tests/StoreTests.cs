@@ -40,6 +40,23 @@ public class StoreTests
 	}
 
 	[Fact]
+	public void FighterBoughtWithMAfterTheFacebookBonus()
+	{
+		if (Game.Isolate()) return;
+		Menu(3);
+		Game.Do("click MainUIMgr Main_GoOption");
+		Game.Do("click option FacebookInOut");
+		Game.Do("click MainUIMgr Option_GoMain");
+		Game.Do("click MainUIMgr Main_GoStore");
+		Game.Do("click StoreItem3 OnClick");
+		Game.Do("click MainUIMgr AirplaneBuy");
+		Host.Run(1f);
+		Assert.Equal(3000 + 5000 - TableMgr.shop_fighter[3].Price_M, Constant.Instance.userM);
+		Assert.Equal('O', Constant.Instance.userAirplaneIdx[3]);
+		Assert.Equal(5, Shown().idx);
+	}
+
+	[Fact]
 	public void FighterRefusedWhenShortOfGoldOrM()
 	{
 		if (Game.Isolate()) return;

@@ -17,8 +17,8 @@ public class TableTests
 		Assert.NotNull(TableMgr.itemDropRate);
 		TableMgr.language = TableMgr.Language.English;
 		Assert.Equal("Store", TableMgr.Text_UIGetText(5));
-		TableMgr.language = TableMgr.Language.Korean;
-		Assert.Equal("Store", TableMgr.Text_UIGetText(5));
+		TableMgr.language = TableMgr.Language.Spanish;
+		Assert.Equal("Tienda", TableMgr.Text_UIGetText(5));
 		Assert.Equal(string.Empty, TableMgr.Text_UIGetText(TableMgr.text_ui.Length));
 	}
 
