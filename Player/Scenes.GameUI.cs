@@ -37,6 +37,11 @@ public static partial class Scenes
 		// The in-game store (gold and M packs) opens from pause; it starts hidden, as pause waits for it to be.
 		GameObject store = Child(go, "store_02");
 		store.SetActive(false);
+		GameObject gridM = Child(store, "UIGrid_M");
+		for (int i = 0; i < 6; i++)
+		{
+			Child(gridM, "M" + i, typeof(MMoneyOnClick)).GetComponent<MMoneyOnClick>().idx = i;
+		}
 		GameObject touch = Child(go, "touchScreen", typeof(TouchScreen));
 		GameObject touchMe = Child(go, "inGame_touchMe", typeof(TouchMe));
 		GameObject help = Child(go, "controlHelp", typeof(ControlHelp));
@@ -54,6 +59,7 @@ public static partial class Scenes
 		mgr.pause = pause;
 		mgr.gyroSetting = gyro;
 		mgr.store_02 = store;
+		mgr.UIGrid_M = gridM;
 		mgr.touchScreen = touch;
 		mgr.inGame_touchMe = touchMe;
 		mgr.controlHelp = help;

@@ -53,6 +53,10 @@ public static partial class Scenes
 			Child(gridG, "Gold" + i, typeof(GoldOnClick)).GetComponent<GoldOnClick>().idx = i;
 		}
 		GameObject gridM = Child(store02, "UIGrid_M");
+		for (int i = 0; i < 6; i++)
+		{
+			Child(gridM, "M" + i, typeof(MMoneyOnClick)).GetComponent<MMoneyOnClick>().idx = i;
+		}
 		GameObject option = Child(go, "option", typeof(Option));
 		Option opt = option.GetComponent<Option>();
 		opt.VivrationSpr = OptionButton(option, "Vivration");
