@@ -24,11 +24,12 @@ public class CampChoice : MonoBehaviour
 
     void Awake()
     {
-        // Registered in Awake as well, so others can reach it before Start runs.
+        // Registered in Awake as well, so others can reach it before OnEnable runs.
         TagMgr.CampChoice = this;
     }
 
-    void Start()
+    // Each time the panel is shown: a choice after the first one saves the camp without the tutorial.
+    void OnEnable()
     {
         TagMgr.CampChoice = this;
 

@@ -154,14 +154,18 @@ public class MapMgr : Object
 
 		objectCtl.gameObject.SetActive(true);
 
-		// A new run: the mission's goals, time limit and results start afresh. MissionTimer reads
-		// the time itself in its first Start; later runs read it again here.
+		// A new run: the mission's goals, time limit and results start afresh. MissionTimer and
+		// MissionClear read the time and goals themselves in their first Start; later runs read them again here.
 		TagMgr.GameUIMgr.isResult = false;
 		TagMgr.GameUIMgr.landing.GetComponent<Landing>().Init();
 		TagMgr.NPCMgr.SetCheckResult(EpisodeCtl.CurrentMissionIdx());
 		if (TagMgr.MissionTimer != null)
 		{
 			TagMgr.MissionTimer.Start();
+		}
+		if (TagMgr.MissionClear != null)
+		{
+			TagMgr.MissionClear.Init();
 		}
 
 		if (TagMgr.TopFly != null)

@@ -51,6 +51,20 @@ public class MissionClear : MonoBehaviour
 	{
 		TagMgr.MissionClear = this;
 		color = clear1.color;
+		Init();
+	}
+
+	/// <summary>
+	/// Reads the mission's goals afresh, with no check marks and every line shown: at the first
+	/// Start and, from MapMgr.GameStart, at each run's start.
+	/// </summary>
+	public void Init()
+	{
+		check1.enabled = check2.enabled = check3.enabled = false;
+		clear1.gameObject.SetActive(true);
+		clear2.gameObject.SetActive(true);
+		clear3.gameObject.SetActive(true);
+		cur2 = new int[10];
 
 		// 메모리나 이런거 줄이기 위해서 start 에 설정값들을 초기화
 		Move_OnOff = TagMgr.NPCMgr.Move_OnOff;

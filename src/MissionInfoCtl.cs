@@ -37,6 +37,13 @@ public class MissionInfoCtl : MonoBehaviour
 		TagMgr.MissionInfoCtl = this;
 	}
 
+	// EpisodeCtl fills the list before the panel is first shown (and this registered): fill it
+	// each time it is shown.
+	void OnEnable()
+	{
+		UpdateMission();
+	}
+
 	/// <summary>
 	/// The saved state of a row at the current episode and difficulty, from the save of the
 	/// fighter's group (the same bytes SaveCheckResult writes).

@@ -8,6 +8,12 @@ public class MissionTimer : MonoBehaviour
 	private TweenScale tween;
 	private Color colorBackup;
 	
+	// The label's normal colour, taken once: a later run's Start may find it still red.
+	void Awake()
+	{
+		colorBackup = label.color;
+	}
+
 	public void Start()
 	{
 		TagMgr.MissionTimer = this;
@@ -28,7 +34,7 @@ public class MissionTimer : MonoBehaviour
 			gameObject.SetActive(false);
 		}
 		
-		colorBackup = label.color;
+		label.color = colorBackup;
 		transform.localScale = Vector3.one;
 	}
 

@@ -439,7 +439,8 @@ public class Profile : MonoBehaviour {
 		savedGameClient.ReadBinaryData(game, OnSavedGameDataRead);
 	}
 	public void OnSavedGameDataRead(SavedGameRequestStatus status, byte[] data) {
-		if (status == SavedGameRequestStatus.Success) {
+		// Nothing backed up reads as Success with no bytes: that is the "no backup" branch.
+		if (status == SavedGameRequestStatus.Success && data.Length > 0) {
 			TableMgr.saveData = null;
 			TableMgr.saveData = data;
 			TableMgr.LoadForDecrypt(true);

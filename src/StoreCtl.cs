@@ -15,7 +15,8 @@ public class StoreCtl : MonoBehaviour
     /// </summary>
     public static bool isPress;
 
-    void Awake()
+    // Each time the store is shown, so that a camp chosen since shows its own fighters.
+    void OnEnable()
     {
         TagMgr.StoreCtl = this;
         Reset();        
