@@ -231,7 +231,7 @@ public static class Program
 	}
 
 	// The in-flight HUD: the gun's magazine icons, the weapon and power-up buttons shown with their
-	// counts, the money label, the enemy HP bars shown, the loot text, the units destroyed, and the plane.
+	// counts, the money label, the enemy HP bars shown, the loot text, the units destroyed, the goals, and the plane.
 	static string Flight()
 	{
 		string s = " | gun " + Array.FindAll(TagMgr.BtnGun.guns, g => g.gameObject.activeSelf).Length + "/" + TagMgr.BtnGun.guns.Length;
@@ -253,6 +253,10 @@ public static class Program
 			s += " \"" + t.text.text + "\"";
 		}
 		s += " destroyed " + TagMgr.AirplaneCtl.MmoneyDestory;
+		// The mission's goal lines shown, "ok" when ticked.
+		MissionClear mc = TagMgr.MissionClear;
+		Func<UILabel, UISprite, string> goal = (l, c) => l.gameObject.activeSelf ? " \"" + l.text + "\"" + (c.enabled ? " ok" : "") : "";
+		s += mc != null ? " | goals" + goal(mc.clear1, mc.check1) + goal(mc.clear2, mc.check2) + goal(mc.clear3, mc.check3) : "";
 		// Where the plane flies (the nearest of the three lanes, climbed or not) and its HP (the fuel) in tenths.
 		Vector3 p = TagMgr.AirplaneCtl.transform.position;
 		return s + " | plane " + (p.x < -10 ? "left" : p.x > 10 ? "right" : "centre") + (p.y > 6 ? " up" : "") + " HP " + Math.Ceiling(TagMgr.AirPlaneHP.fBar.fillAmount * 10) * 10 + "%";
