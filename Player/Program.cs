@@ -155,15 +155,10 @@ public static class Program
 				s += tip.activeSelf ? " " + tip.name : "";
 			}
 		}
-		// Texts that follow the chosen language: the language named in Options, the missions' titles listed.
+		// The language named in Options.
 		if (TagMgr.MainUIMgr != null && TagMgr.MainUIMgr.option.activeInHierarchy)
 		{
 			s += " | language " + TagMgr.MainUIMgr.option.GetComponent<Option>().LanguageLab.text;
-		}
-		MissionInfoCtl info = TagMgr.MainUIMgr != null ? TagMgr.MainUIMgr.GetComponentInChildren<MissionInfoCtl>() : null;
-		if (info != null)
-		{
-			s += " | missions " + string.Join(", ", Array.FindAll(Array.ConvertAll(info.titles, l => l.text), t => t != ""));
 		}
 		// The popups up (message row and text) and the wait popups spinning.
 		foreach (Popup p in UnityEngine.Object.FindObjectsOfType<Popup>())
@@ -196,6 +191,12 @@ public static class Program
 		if (TagMgr.GameUIMgr != null && TagMgr.GameUIMgr.landing.activeInHierarchy)
 		{
 			s += Board(TagMgr.RankingIngameCtl, true);
+		}
+		// The mission list shown: each row's title, locked or done.
+		MissionInfoCtl list = TagMgr.MissionInfoCtl;
+		for (int i = 0; list != null && list.gameObject.activeInHierarchy && i < list.titles.Length; i++)
+		{
+			s += list.titles[i].gameObject.activeSelf ? " | " + list.titles[i].text + (list.locks[i].activeSelf ? " locked" : "") + (list.completes[i].activeSelf ? " done" : "") : "";
 		}
 		return s;
 	}

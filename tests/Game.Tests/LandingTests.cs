@@ -61,6 +61,31 @@ public class LandingTests
 		Assert.Equal((int)MissionInfoCtl.STATE.Complete, Slot());
 	}
 
+	// A second mission in the same run shows its own goal lines, from zero and unticked.
+	[Fact]
+	public void SecondMissionOfARunShowsItsOwnGoals()
+	{
+		if (Game.Isolate()) return;
+		PlayerPrefs.SetInt("language", (int)TableMgr.Language.English);
+		Fly(0);
+		Destroy(0, 3);
+		MissionClear goals = TagMgr.MissionClear;
+		Assert.True(goals.check1.enabled);
+		Assert.False(goals.clear2.gameObject.activeSelf);
+		Game.Do("click GameUIMgr InGame_TouchMe");
+		Game.Do("click GameUIMgr Pause_MainMenu");
+		Host.Run(8f);
+		Game.Do("click MainUIMgr Main_GoMissionEp");
+		Game.Do("click MainUIMgr MissionEp_GoCustomMission");
+		Game.Do("click mission_01(Clone) MissionStart");
+		Host.Run(10f);
+		Game.Do("click MainUIMgr TouchScreen_GameStar");
+		Assert.Equal("Infantry destroyed 0/5", goals.clear1.text);
+		Assert.False(goals.check1.enabled);
+		Assert.Equal("Tanks destroyed 0/2", goals.clear2.text);
+		Assert.True(goals.clear2.gameObject.activeSelf);
+	}
+
 	[Fact]
 	public void KillMissionFailsWhenTimeRunsOut()
 	{

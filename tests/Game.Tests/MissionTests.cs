@@ -57,6 +57,36 @@ public class MissionTests
 		Assert.Equal(1f, Time.timeScale);
 	}
 
+	// J8: each time it is shown the store lists the camp's fighters, and a second choice in the
+	// same run is saved without a tutorial.
+	[Fact]
+	public void SecondCampChoiceInARunIsSavedAndRefiltersTheStore()
+	{
+		if (Game.Isolate()) return;
+		Game.Boot();
+		Store(true, true, true, true);
+		Game.Do("click MainUIMgr Main_GoCampChoice");
+		Game.Do("click CampChoice TheCentralPowers");
+		Game.Do("click CampChoice SelectCampChoice");
+		Host.Run(3);
+		Assert.True(Loaded("GameScene_A_Tutorial"));
+		Store(false, true, false, true);
+		Game.Do("click MainUIMgr Main_GoCampChoice");
+		Game.Do("click CampChoice SelectTheAllies");
+		Game.Do("click CampChoice SelectCampChoice");
+		Host.Run(3);
+		Assert.False(Loaded("GameScene_C_Tutorial"));
+		Assert.Contains(App42Server.Documents("WW1DB", "Users"), d => d.Contains(Constant.Instance.userName) && d.Replace(" ", "").Contains("\"camp\":\"1\""));
+		Store(true, false, true, false);
+	}
+
+	static void Store(params bool[] shown)
+	{
+		Game.Do("click MainUIMgr Main_GoStore");
+		Assert.Equal(shown, TagMgr.StoreCtl.objects.Select(o => o.activeSelf));
+		Game.Do("click MainUIMgr Store_GoMain");
+	}
+
 	// The experience a flight adds to userGroup leaves the camp as chosen.
 	[Fact]
 	public void CampSurvivesTheExperienceOfAFlight()
@@ -91,6 +121,7 @@ public class MissionTests
 		Assert.False(TagMgr.MissionInfoCtl != null && TagMgr.MissionInfoCtl.gameObject.activeSelf);
 		Game.Do("click Episode0 OnClick");
 		Assert.True(TagMgr.MissionInfoCtl.gameObject.activeSelf);
+		Assert.False(TagMgr.MissionInfoCtl.locks[0].activeSelf);
 		Assert.True(TagMgr.MissionInfoCtl.locks[1].activeSelf);
 		Game.Do("send MissionInfo Select 1");
 		Assert.Equal(0, MissionInfoCtl.mSelectIdx);

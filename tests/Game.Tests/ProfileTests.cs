@@ -92,6 +92,30 @@ public class ProfileTests
 		Assert.Equal(1234, NPCMgr.AircraftsDestroyed);
 	}
 
+	// Nothing backed up: the restore keeps the local data, and later saves still work.
+	[Fact]
+	public void RestoreWithNoBackupKeepsTheLocalDataAndLaterSaves()
+	{
+		if (Game.Isolate()) return;
+		Game.Boot(returning: true);
+		int gold = Constant.Instance.userGold;
+		Game.Do("click MainUIMgr Main_GoProfile");
+		Game.Do("click Profile ImportBackupData");	// signs in first
+		Game.Do("click Profile ImportBackupData");
+		Host.Run(1f);
+		Assert.True(HasPopup(14));
+		Assert.Empty(TagMgr.MainUIMgr.waitPopup);
+		Game.Do("click Popup(Clone) PopupOK");
+		Game.Do("click Profile BackupDataToServer");
+		Host.Run(1f);
+		Assert.True(HasPopup(12));
+		Game.Do("click MainUIMgr GoFacebook");
+		Constant.Instance.userGold = 0;
+		TableMgr.saveData = null;
+		TableMgr.LoadForDecrypt(false);
+		Assert.Equal(gold + 2, Constant.Instance.userGold);
+	}
+
 	[Fact]
 	public void OptionsSurviveARestart()
 	{

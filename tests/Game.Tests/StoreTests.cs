@@ -111,20 +111,29 @@ public class StoreTests
 		Assert.Equal(WaitPopup.STATE.None, WaitPopup.state);
 	}
 
+	// Each M pack exchanges its own row, whatever fighter was chosen last.
 	[Fact]
-	public void GoldExchangedForMOrRefusedWhenShort()
+	public void MPacksExchangeTheirOwnAmountsOrAreRefusedWhenShort()
 	{
 		if (Game.Isolate()) return;
 		Menu(3);
+		Game.Do("click MainUIMgr Main_GoStore");
+		Game.Do("click StoreItem3 OnClick");
+		Game.Do("click MainUIMgr Store_GoMain");
 		Game.Do("click MainUIMgr Main_GoCoin");
-		Game.Do("click MainUIMgr GetMMoney");
+		Game.Do("click M0 OnClick");
 		Assert.Equal(6, Shown().idx);
 		Game.Do("click Popup(Clone) PopupOK");
-		Constant.Instance.UpdateUser(Constant.Instance.userBP, Constant.Instance.userM, 15);
-		Game.Do("click MainUIMgr GetMMoney");
+		Constant.Instance.UpdateUser(Constant.Instance.userBP, Constant.Instance.userM, 45);
+		int sale = Constant.Instance.mmoneySale;
+		Game.Do("click M1 OnClick");
+		Host.Run(1f);
+		Assert.Equal(15, Constant.Instance.userGold);
+		Assert.Equal(3000 + 3500 + 3500 * sale / 100, Constant.Instance.userM);
+		Game.Do("click M0 OnClick");
 		Host.Run(1f);
 		Assert.Equal(5, Constant.Instance.userGold);
-		Assert.Equal(3000 + 1000 + 1000 * Constant.Instance.mmoneySale / 100, Constant.Instance.userM);
+		Assert.Equal(3000 + 4500 + 4500 * sale / 100, Constant.Instance.userM);
 		Assert.Equal(20, Shown().idx);
 		Assert.Contains(App42Server.Documents("WW1DB", "Users"), d => d.Contains(Constant.Instance.userName) && d.Contains(Constant.Instance.userM.ToString()));
 	}
