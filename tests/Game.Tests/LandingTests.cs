@@ -125,6 +125,8 @@ public class LandingTests
 		Assert.True(TagMgr.GameUIMgr.inGame.activeSelf);
 		Assert.False(TagMgr.GameMgr.isPause);
 		Assert.True(TagMgr.SpotCtl.LimitedTime > 100f);
+		// The timer that turned red at the end is back to its normal colour.
+		Assert.NotEqual(TagMgr.MissionTimer.color, TagMgr.MissionTimer.label.color);
 	}
 
 	[Fact]
