@@ -58,7 +58,7 @@ public class MissionTests
 	}
 
 	// J8: each time it is shown the store lists the camp's fighters, and a second choice in the
-	// same run is saved without a tutorial.
+	// same run (back from the first one's tutorial) is saved without a tutorial.
 	[Fact]
 	public void SecondCampChoiceInARunIsSavedAndRefiltersTheStore()
 	{
@@ -70,6 +70,9 @@ public class MissionTests
 		Game.Do("click CampChoice SelectCampChoice");
 		Host.Run(3);
 		Assert.True(Loaded("GameScene_A_Tutorial"));
+		Game.Do("click GameUIMgr InGame_Pause");
+		Game.Do("click GameUIMgr Pause_MainMenu");
+		Host.Run(8);
 		Store(false, true, false, true);
 		Game.Do("click MainUIMgr Main_GoCampChoice");
 		Game.Do("click CampChoice SelectTheAllies");
