@@ -278,7 +278,7 @@ public class AirplaneCtl : MonoBehaviour {
 
 	public void SetMagnet(float magnetT)
 	{
-		magnetT += Constant.Instance.MAGNET_GetMagnet ();
+		magnetT = TableMgr.fighter [tableIndex].MagneticCoolTime + Constant.Instance.MAGNET_GetMagnet ();
 
 		isMagnet = true;
 		magnetTime = magnetT;
@@ -356,9 +356,9 @@ public class AirplaneCtl : MonoBehaviour {
 
 	public void SetHP(int AddHp)
 	{
-		int maxHp = AddHp + Constant.Instance.HP_GetHP ();
+		int maxHp = TableMgr.fighter [tableIndex].AddHPFuel + Constant.Instance.HP_GetHP ();
 		// With c = 3 the reduction is (3-1)*5 = 10 percent, so a refill of 100 becomes 100 - 10 =
-		// 90.
+		// 90. The incoming AddHp argument is always overwritten here.
 		AddHp = maxHp * ( ( this.c - 1 ) * 5 ) / 100;
 		AddHp = maxHp - AddHp;
 		// The refill never drops below half of the fuel value, so a large c still restores at
@@ -378,7 +378,8 @@ public class AirplaneCtl : MonoBehaviour {
 		hp += AddHp;
 		
 		int maxHP = TableMgr.fighter [tableIndex].HP + Constant.Instance.HP_GetHP ();
-		// The refill is capped at HP plus upgrades.
+		// The refill is capped at HP plus upgrades. This uses a different table field from the
+		// AddHPFuel value used for the refill amount.
 		if( hp > maxHP ) {
 			hp = maxHP;
 		}
@@ -414,7 +415,7 @@ public class AirplaneCtl : MonoBehaviour {
 					TableMgr.SaveForEncrypt( true );
 				}
 
-				TagMgr.AirplaneCtl.AvoidabilityTimeBackup =  _AvoidabilityTime  + Constant.Instance.SHILED_GetShiled ();
+				TagMgr.AirplaneCtl.AvoidabilityTimeBackup =  TableMgr.fighter [tableIndex].ItemShiedCoolTime  + Constant.Instance.SHILED_GetShiled ();
 				TagMgr.AirplaneCtl.StartAvoidability();
 				TagMgr.AirplaneCtl.CreateAvoidabilityEffect();
 				

@@ -88,7 +88,7 @@ public class BulletCtl : MonoBehaviour
 
 	void Start()
 	{
-		// Indices outside the enum attach no behaviour; None flies as the plain straight shot.
+		// Indices outside the enum attach no behaviour.
 		switch( (TABLEINDEX) tableIndex)
 		{
 			case TABLEINDEX.BULLET_000:
@@ -107,7 +107,7 @@ public class BulletCtl : MonoBehaviour
 				bulletBase = gameObject.AddComponent<BULLET_004>();
 				break;
 			case TABLEINDEX.None:
-				bulletBase = gameObject.AddComponent<BULLET_001>();
+				bulletBase = gameObject.AddComponent<BulletBase>();
 				break;
 		}
 	}	

@@ -227,10 +227,9 @@ public class PopupIngame : MonoBehaviour
 		//뒤로가기를 누르면
 		if (Input.GetKeyUp (KeyCode.Escape))
 		{
-            // Back runs the message action and, like the buttons, resumes time.
+            // Back runs the message action but, unlike the buttons, does not reset Time.timeScale.
             SetMsg();
             DestroyObject(gameObject);
-            Time.timeScale = 1f;
 		}
 	}
 

@@ -44,7 +44,7 @@ public class BootTests
 	public void ReturningPlayerSeesTheMenuWithTheFighterAtTheStart()
 	{
 		if (Game.Isolate()) return;
-				Game.Boot(returning: true);
+		Game.Boot(returning: true);
 		Assert.True(TagMgr.MainUIMgr.main.activeSelf);
 		Vector3 d = TagMgr.AirplaneCtl.transform.position - GameMgr.startPoint.position;
 		Assert.True(new Vector2(d.x, d.z).magnitude < 10, "fighter at " + TagMgr.AirplaneCtl.transform.position);

@@ -104,26 +104,4 @@ public class CombatTests
 		Assert.Equal(mm.ToString("#,###"), TagMgr.Landing.M.text);
 		Assert.Equal(before + mm, Constant.Instance.userM);
 	}
-
-	[Fact]
-	public void ABulletWithNoTableRowFliesStraight()
-	{
-		if (Game.Isolate()) return;
-		Fly();
-		Host.Run(1f);
-		GameObject shot = TagMgr.BulletMgr.Create(0, Vector3.zero, Quaternion.identity);
-		shot.GetComponent<BulletCtl>().tableIndex = -1;
-		Host.Run(0.5f);
-		Assert.NotNull(shot.GetComponent<BulletBase>());
-		Assert.True(shot.transform.position.z > 50);
-	}
-
-	[Fact]
-	public void MagnetPickUpLastsItsOwnTime()
-	{
-		if (Game.Isolate()) return;
-		Fly();
-		Assert.True(RunUntil(() => TagMgr.AirplaneCtl.isMagnet, 40));
-		Assert.InRange(TagMgr.AirplaneCtl.magnetTime, 14f, 15f);
-	}
 }

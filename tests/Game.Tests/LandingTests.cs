@@ -12,7 +12,7 @@ public class LandingTests
 	// easy) and the flight runs for a second.
 	static void Fly(int mission)
 	{
-				Game.Boot(returning: true);
+		Game.Boot(returning: true);
 		EpisodeCtl.missionIdx[MissionInfoCtl.mSelectIdx] = mission;
 		Game.Do("click MainUIMgr TouchScreen_GameStar");
 		Host.Run(1f);

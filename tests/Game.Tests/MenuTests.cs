@@ -14,7 +14,7 @@ public class MenuTests
 	public void PanelsOpenAndCloseAndEscapeQuitsFromTheExitPopup()
 	{
 		if (Game.Isolate()) return;
-				Game.Boot(returning: true);
+		Game.Boot(returning: true);
 		MainUIMgr ui = TagMgr.MainUIMgr;
 		Assert.True(ui.main.activeSelf);
 		Assert.False(ui.store_01.activeSelf || ui.TechLab.activeSelf || ui.option.activeSelf);
@@ -45,7 +45,7 @@ public class MenuTests
 	public void ShareConfirmedSharesOnceAndClearsTheWait()
 	{
 		if (Game.Isolate()) return;
-				Game.Boot(returning: true);
+		Game.Boot(returning: true);
 		int gold = Constant.Instance.userGold;
 		Game.Do("click MainUIMgr GoShare");
 		Assert.Equal(24, Shown().idx);
@@ -61,7 +61,7 @@ public class MenuTests
 	public void MenuReturnsToTheMainPanelAfterAFlight()
 	{
 		if (Game.Isolate()) return;
-				Game.Boot(returning: true);
+		Game.Boot(returning: true);
 		MainUIMgr ui = TagMgr.MainUIMgr;
 		Game.Do("click MainUIMgr Main_GoMissionEp");
 		ui.gameObject.SetActive(false);

@@ -95,7 +95,7 @@ public class MissionTests
 	public void CampSurvivesTheExperienceOfAFlight()
 	{
 		if (Game.Isolate()) return;
-				Game.Boot(returning: true);
+		Game.Boot(returning: true);
 		Game.Do("click MainUIMgr Main_GoCampChoice");
 		Game.Do("click CampChoice SelectTheAllies");
 		Game.Do("click CampChoice SelectCampChoice");

@@ -31,7 +31,7 @@ public class ProfileTests
 	public void NewNicknameIsStoredOnTheServer()
 	{
 		if (Game.Isolate()) return;
-				Game.Boot(returning: true);
+		Game.Boot(returning: true);
 		TypeNickName("Red Baron");
 		Assert.Equal("Red Baron", (string)UserDoc()["nick"]);
 		Assert.True(HasPopup(16));
@@ -44,7 +44,7 @@ public class ProfileTests
 	public void FailedNicknameUpdateLeavesTheBackKeyWorking()
 	{
 		if (Game.Isolate()) return;
-				Game.Boot(returning: true);
+		Game.Boot(returning: true);
 		App42Server.Reset();
 		TypeNickName("Ace");
 		Assert.False(HasPopup(16));
@@ -57,7 +57,7 @@ public class ProfileTests
 	public void NicknameNeedsTheNetwork()
 	{
 		if (Game.Isolate()) return;
-				Game.Boot(returning: true);
+		Game.Boot(returning: true);
 		Host.offline = true;
 		Game.Do("click MainUIMgr Main_GoProfile");
 		Game.Do("click Profile ChangeNickName");
@@ -69,7 +69,7 @@ public class ProfileTests
 	public void BackupThenRestoreBringsBackTheCounters()
 	{
 		if (Game.Isolate()) return;
-				Game.Boot(returning: true);
+		Game.Boot(returning: true);
 		NPCMgr.AircraftsDestroyed = 1234;
 		Game.Do("click MainUIMgr Main_GoProfile");
 		Game.Do("click Profile BackupDataToServer");	// signs in first
@@ -120,7 +120,7 @@ public class ProfileTests
 	public void OptionsSurviveARestart()
 	{
 		if (Game.Isolate()) return;
-				Game.Boot(returning: true);
+		Game.Boot(returning: true);
 		Game.Do("click MainUIMgr Main_GoOption");
 		TableMgr.Language before = TableMgr.language;
 		int bgm = TableMgr.bgm, sound = TableMgr.soundEffect, vib = TableMgr.vivration;
@@ -155,7 +155,7 @@ public class ProfileTests
 	public void OptionsSignInAndOutOfPlayGamesAndFacebook()
 	{
 		if (Game.Isolate()) return;
-				Game.Boot(returning: true);
+		Game.Boot(returning: true);
 		Game.Do("click MainUIMgr Main_GoOption");
 		Option option = TagMgr.MainUIMgr.option.GetComponent<Option>();
 		Game.Do("click option SingInOut");

@@ -18,7 +18,7 @@ public class SocialTests
 	public void EachSocialBonusPaysTwoGoldOnce()
 	{
 		if (Game.Isolate()) return;
-				Game.Boot(returning: true);
+		Game.Boot(returning: true);
 		int gold = Constant.Instance.userGold;
 		TexCheckOnOff[] marks = TagMgr.MainUIMgr.main.GetComponentsInChildren<TexCheckOnOff>();
 		Assert.All(marks, m => Assert.True(m.label.enabled));
@@ -43,7 +43,7 @@ public class SocialTests
 	public void PlayGamesSignsInAndShowsTheBoards()
 	{
 		if (Game.Isolate()) return;
-				Game.Boot(returning: true);
+		Game.Boot(returning: true);
 		GooglePlayCtl ctl = TagMgr.MainUIMgr.GetComponentInChildren<GooglePlayCtl>();
 		Game.Do("click GooglePlayCtl GooglePlayBtn");
 		Assert.True(Social.localUser.authenticated);
@@ -60,7 +60,7 @@ public class SocialTests
 	public void AchievementsAreReportedAfterAFlight()
 	{
 		if (Game.Isolate()) return;
-				Game.Boot(returning: true);
+		Game.Boot(returning: true);
 		Game.Do("click GooglePlayCtl GooglePlayBtn");
 		NPCMgr.AircraftsDestroyed = 320;
 		Game.Do("click MainUIMgr TouchScreen_GameStar");
@@ -79,7 +79,7 @@ public class SocialTests
 	public void NoAdGivesNoRewardAndTheGameGoesOn()
 	{
 		if (Game.Isolate()) return;
-				Game.Boot(returning: true);
+		Game.Boot(returning: true);
 		Constant c = Constant.Instance;
 		long m = c.userM;
 		int gold = c.userGold;

@@ -9,7 +9,7 @@ public class StoreTests
 	// A returning player on the menu, with the given gold.
 	static void Menu(int gold)
 	{
-				Game.Boot(returning: true);
+		Game.Boot(returning: true);
 		Constant.Instance.UpdateUser(Constant.Instance.userBP, Constant.Instance.userM, gold);
 	}
 
