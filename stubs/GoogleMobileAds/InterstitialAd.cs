@@ -24,6 +24,7 @@ namespace GoogleMobileAds.Api
 
 		public bool IsLoaded()
 		{
+			Debug.Log("GoogleMobileAds: InterstitialAd.IsLoaded " + adUnitId + ": no ad");
 			return false;
 		}
 

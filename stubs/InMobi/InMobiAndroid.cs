@@ -16,6 +16,7 @@ public static class InMobiAndroid
 
 	public static bool getInterstitialState(string name)
 	{
+		Debug.Log("InMobi: getInterstitialState " + name + ": not ready");
 		return false;
 	}
 

@@ -31,6 +31,7 @@ namespace UnityEngine.Advertisements
 
 		public static bool IsReady()
 		{
+			Debug.Log("UnityAds: IsReady: no ad");
 			return false;
 		}
 
