@@ -127,12 +127,6 @@ namespace com.shephertz.app42.paas.sdk.csharp
 			return list.FindIndex(e => e.user == user) + 1;
 		}
 
-		public static byte[] File(string user, string name)
-		{
-			FileEntry f;
-			return files.TryGetValue(user + "/" + name, out f) ? f.data : null;
-		}
-
 		// ---- delivery
 
 		// Runs the request now; the answer or the fault reaches the callback a frame later, once what the
@@ -279,26 +273,6 @@ namespace com.shephertz.app42.paas.sdk.csharp
 			seq++;
 			Doc d = new Doc { id = seq.ToString("x24"), json = json, owner = "", created = DateTime.UtcNow, updated = DateTime.UtcNow };
 			Coll(db, collection).Add(d);
-			return d;
-		}
-
-		internal static List<Doc> FindAll(string db, string collection)
-		{
-			List<Doc> list = Coll(db, collection);
-			if (list.Count == 0)
-			{
-				throw Fault(404, 2601, "Not Found", "No document in the collection '" + collection + "' exists.");
-			}
-			return list.ToList();
-		}
-
-		internal static Doc FindById(string db, string collection, string id)
-		{
-			Doc d = Coll(db, collection).Find(x => x.id == id);
-			if (d == null)
-			{
-				throw Fault(404, 2601, "Not Found", "Document with the Id '" + id + "' does not exist.");
-			}
 			return d;
 		}
 

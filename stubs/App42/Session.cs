@@ -10,12 +10,6 @@ namespace com.shephertz.app42.paas.sdk.csharp.session
 		string sessionId;
 		IList<Attribute> attributeList = new List<Attribute>();
 
-		internal Session(string userName, string sessionId)
-		{
-			this.userName = userName;
-			this.sessionId = sessionId;
-		}
-
 		public string GetUserName()
 		{
 			return userName;
@@ -55,12 +49,6 @@ namespace com.shephertz.app42.paas.sdk.csharp.session
 		{
 			string name;
 			string value;
-
-			internal Attribute(string name, string value)
-			{
-				this.name = name;
-				this.value = value;
-			}
 
 			public string GetName()
 			{

@@ -13,16 +13,6 @@ namespace com.shephertz.app42.paas.sdk.csharp.storage
 			App42Server.Send(callBack, () => Storage.Of(dbName, collectionName, new List<App42Server.Doc> { App42Server.Insert(dbName, collectionName, App42Server.ParseObject(json)) }));
 		}
 
-		public void FindAllDocuments(string dbName, string collectionName, App42CallBack callBack)
-		{
-			App42Server.Send(callBack, () => Storage.Of(dbName, collectionName, App42Server.FindAll(dbName, collectionName)));
-		}
-
-		public void FindDocumentById(string dbName, string collectionName, string docId, App42CallBack callBack)
-		{
-			App42Server.Send(callBack, () => Storage.Of(dbName, collectionName, new List<App42Server.Doc> { App42Server.FindById(dbName, collectionName, docId) }));
-		}
-
 		public void FindDocumentByKeyValue(string dbName, string collectionName, string key, string value, App42CallBack callBack)
 		{
 			App42Server.Send(callBack, () => Storage.Of(dbName, collectionName, App42Server.FindByKeyValue(dbName, collectionName, key, value)));

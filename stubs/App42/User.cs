@@ -33,21 +33,6 @@ namespace com.shephertz.app42.paas.sdk.csharp.user
 			this.sessionId = sessionId;
 		}
 
-		public string GetUserName()
-		{
-			return userName;
-		}
-
-		public string GetEmail()
-		{
-			return email;
-		}
-
-		public string GetSessionId()
-		{
-			return sessionId;
-		}
-
 		// The stand-in's server never locks an account.
 		public bool IsAccountLocked()
 		{

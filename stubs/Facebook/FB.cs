@@ -5,9 +5,9 @@ using UnityEngine;
 
 namespace Facebook.Unity
 {
-	public enum FacebookUnityPlatform { Unknown, Android, IOS, WebGL, WebPlayer }
+	public enum FacebookUnityPlatform { Android, WebGL, WebPlayer }
 
-	public enum HttpMethod { GET, POST, DELETE }
+	public enum HttpMethod { GET, POST }
 
 	public static class Constants
 	{
@@ -21,13 +21,11 @@ namespace Facebook.Unity
 	{
 		string Error { get; }
 		IDictionary<string, object> ResultDictionary { get; }
-		string RawResult { get; }
 		bool Cancelled { get; }
 	}
 
 	public interface ILoginResult : IResult
 	{
-		AccessToken AccessToken { get; }
 	}
 
 	public interface IGraphResult : IResult

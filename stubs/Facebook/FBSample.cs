@@ -94,13 +94,6 @@ public static class FBRequest
 
 public static class FBPayments
 {
-	// Only a test sets this; the next payment then succeeds once.
-	public static bool TestSucceedNext
-	{
-		get { return FB.Canvas.succeedNext; }
-		set { FB.Canvas.succeedNext = value; }
-	}
-
 	public static IPayResult LastResult;
 
 	public static void BuyCoins(int pack)

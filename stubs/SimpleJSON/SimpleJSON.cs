@@ -1,4 +1,4 @@
-// Stand-in for SimpleJSON (the old App42-bundled version): a real JSON tree, parser and writer; values are kept as text and written quoted, as that version does.
+// Stand-in for SimpleJSON (the old App42-bundled version): a real JSON tree and writer; values are kept as text and written quoted, as that version does.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,11 +18,6 @@ namespace SimpleJSON
 		{
 		}
 
-		public virtual void Add(JSONNode aItem)
-		{
-			Add("", aItem);
-		}
-
 		public virtual JSONNode Remove(string aKey)
 		{
 			return null;
@@ -34,35 +29,9 @@ namespace SimpleJSON
 			set { Value = value.ToString(CultureInfo.InvariantCulture); }
 		}
 
-		public float AsFloat
-		{
-			get { float v; return float.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : 0f; }
-			set { Value = value.ToString(CultureInfo.InvariantCulture); }
-		}
-
-		public double AsDouble
-		{
-			get { double v; return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : 0.0; }
-			set { Value = value.ToString(CultureInfo.InvariantCulture); }
-		}
-
-		public bool AsBool
-		{
-			get { bool v; return bool.TryParse(Value, out v) ? v : !string.IsNullOrEmpty(Value); }
-			set { Value = value ? "true" : "false"; }
-		}
-
-		public JSONArray AsArray { get { return this as JSONArray; } }
-		public JSONClass AsObject { get { return this as JSONClass; } }
-
 		public static implicit operator JSONNode(string s)
 		{
 			return new JSONData(s);
-		}
-
-		public static implicit operator string(JSONNode d)
-		{
-			return d == null ? null : d.Value;
 		}
 
 		// The scripts add ints directly (JSONClass.Add(key, int)).
@@ -112,126 +81,6 @@ namespace SimpleJSON
 					default: sb.Append(c); break;
 				}
 			}
-			return sb.ToString();
-		}
-
-		public static JSONNode Parse(string aJSON)
-		{
-			int pos = 0;
-			JSONNode n = ParseValue(aJSON, ref pos);
-			SkipWhite(aJSON, ref pos);
-			if (pos < aJSON.Length)
-				throw new FormatException("JSON Parse: unexpected text at " + pos);
-			return n;
-		}
-
-		static void SkipWhite(string s, ref int p)
-		{
-			while (p < s.Length && char.IsWhiteSpace(s[p]))
-				p++;
-		}
-
-		static JSONNode ParseValue(string s, ref int p)
-		{
-			SkipWhite(s, ref p);
-			if (p >= s.Length)
-				throw new FormatException("JSON Parse: unexpected end");
-			char c = s[p];
-			if (c == '{')
-			{
-				JSONClass o = new JSONClass();
-				p++;
-				SkipWhite(s, ref p);
-				if (p < s.Length && s[p] == '}')
-				{
-					p++;
-					return o;
-				}
-				while (true)
-				{
-					SkipWhite(s, ref p);
-					string key = ParseString(s, ref p);
-					SkipWhite(s, ref p);
-					Expect(s, ref p, ':');
-					o.Add(key, ParseValue(s, ref p));
-					SkipWhite(s, ref p);
-					if (p < s.Length && s[p] == ',')
-					{
-						p++;
-						continue;
-					}
-					Expect(s, ref p, '}');
-					return o;
-				}
-			}
-			if (c == '[')
-			{
-				JSONArray a = new JSONArray();
-				p++;
-				SkipWhite(s, ref p);
-				if (p < s.Length && s[p] == ']')
-				{
-					p++;
-					return a;
-				}
-				while (true)
-				{
-					a.Add(ParseValue(s, ref p));
-					SkipWhite(s, ref p);
-					if (p < s.Length && s[p] == ',')
-					{
-						p++;
-						continue;
-					}
-					Expect(s, ref p, ']');
-					return a;
-				}
-			}
-			if (c == '"')
-				return new JSONData(ParseString(s, ref p));
-			int start = p;
-			while (p < s.Length && ",:]} \t\r\n".IndexOf(s[p]) < 0)
-				p++;
-			if (p == start)
-				throw new FormatException("JSON Parse: unexpected '" + c + "' at " + p);
-			return new JSONData(s.Substring(start, p - start));
-		}
-
-		static void Expect(string s, ref int p, char c)
-		{
-			if (p >= s.Length || s[p] != c)
-				throw new FormatException("JSON Parse: expected '" + c + "' at " + p);
-			p++;
-		}
-
-		static string ParseString(string s, ref int p)
-		{
-			Expect(s, ref p, '"');
-			StringBuilder sb = new StringBuilder();
-			while (p < s.Length && s[p] != '"')
-			{
-				char c = s[p++];
-				if (c == '\\' && p < s.Length)
-				{
-					char e = s[p++];
-					switch (e)
-					{
-						case 'n': sb.Append('\n'); break;
-						case 'r': sb.Append('\r'); break;
-						case 't': sb.Append('\t'); break;
-						case 'b': sb.Append('\b'); break;
-						case 'f': sb.Append('\f'); break;
-						case 'u':
-							sb.Append((char)int.Parse(s.Substring(p, 4), NumberStyles.HexNumber));
-							p += 4;
-							break;
-						default: sb.Append(e); break;
-					}
-				}
-				else
-					sb.Append(c);
-			}
-			Expect(s, ref p, '"');
 			return sb.ToString();
 		}
 	}
@@ -367,14 +216,6 @@ namespace SimpleJSON
 		public override string ToString()
 		{
 			return "\"" + Escape(data ?? "") + "\"";
-		}
-	}
-
-	public static class JSON
-	{
-		public static JSONNode Parse(string aJSON)
-		{
-			return JSONNode.Parse(aJSON);
 		}
 	}
 }

@@ -22,13 +22,7 @@ namespace UnityEngine
 
 		public void Call(string methodName, params object[] args) { LogCall(methodName); }
 		public T Call<T>(string methodName, params object[] args) { LogCall(methodName); return Default<T>(); }
-		public void CallStatic(string methodName, params object[] args) { LogCall(methodName); }
-		public T CallStatic<T>(string methodName, params object[] args) { LogCall(methodName); return Default<T>(); }
-		public T Get<T>(string fieldName) { return Default<T>(); }
-		public void Set<T>(string fieldName, T val) { }
 		public T GetStatic<T>(string fieldName) { return Default<T>(); }
-		public void SetStatic<T>(string fieldName, T val) { }
-		public IntPtr GetRawObject() { return IntPtr.Zero; }
 		public void Dispose() { }
 	}
 

@@ -3,21 +3,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-
 	public partial class Camera : Behaviour
 	{
 		float aspectSet = -1f;
 
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 		public bool orthographic;
 		public float orthographicSize = 5f;
 		public float depth;
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-		public int cullingMask = -1;
-		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
 
 		public int pixelWidth { get { return Screen.width; } }
 		public int pixelHeight { get { return Screen.height; } }
@@ -26,7 +20,6 @@ namespace UnityEngine
 			get { return aspectSet > 0f ? aspectSet : (pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f); }
 			set { aspectSet = value; }
 		}
-		public void ResetAspect() { aspectSet = -1f; }
 
 		static Camera mainCache;
 		public static Camera main
@@ -40,9 +33,6 @@ namespace UnityEngine
 				return null;
 			}
 		}
-		public static Camera[] allCameras { get { return Enabled().ToArray(); } }
-		public static int allCamerasCount { get { return Enabled().Count; } }
-		public static Camera current { get { return null; } }
 
 		static List<Camera> Enabled()
 		{

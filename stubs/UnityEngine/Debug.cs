@@ -14,14 +14,8 @@ namespace UnityEngine
 		}
 
 		public static void Log(object message) { Write(Text(message)); }
-		public static void Log(object message, Object context) { Write(Text(message)); }
-		public static void LogFormat(string format, params object[] args) { Write(string.Format(format, args)); }
 		public static void LogWarning(object message) { Write("Warning: " + Text(message)); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
-		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
 		public static void LogError(object message) { Write("Error: " + Text(message)); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
 		public static void LogException(Exception exception) { LogException(exception, null); }
 		public static void LogException(Exception exception, Object context)
 		{
@@ -33,13 +27,5 @@ namespace UnityEngine
 			}
 			Write(exception.GetType().Name + ": " + exception.Message + first);
 		}
-
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-		public static void Break() { }
 	}
 }

@@ -80,15 +80,6 @@ namespace UnityEngine
 			d[name] = ms;
 			return ms;
 		}
-
-		internal static bool HasMethod(MonoBehaviour b, string name) { return Lookup(b.GetType(), name) != null; }
-
-		// Calls a method by name (private too); returns its result. Exceptions are logged.
-		internal static object CallMethod(MonoBehaviour b, string name, object arg, bool hasArg)
-		{
-			bool found;
-			return CallMethod(b, name, arg, hasArg, out found);
-		}
 		internal static object CallMethod(MonoBehaviour b, string name, object arg, bool hasArg, out bool found)
 		{
 			MethodInfo[] ms = Lookup(b.GetType(), name);

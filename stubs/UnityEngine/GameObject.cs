@@ -18,11 +18,6 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) { Init(name, false); }
-		public GameObject(string name, params Type[] components)
-		{
-			Init(name, false);
-			foreach (Type t in components) AddComponent(t);
-		}
 		internal GameObject(string name, bool asset) { Init(name, asset); }
 
 		void Init(string n, bool asset)
@@ -37,8 +32,6 @@ namespace UnityEngine
 			sceneHandle = Engine.CurrentSceneHandle;
 			Engine.objects.Add(this);
 		}
-
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return tr; } }
 		public string tag { get { return tagName; } set { tagName = value ?? "Untagged"; } }
 		public int layer { get { return layerNum; } set { layerNum = value; } }
@@ -47,9 +40,7 @@ namespace UnityEngine
 		{
 			get { return activeFlag && (tr.parentTr == null || tr.parentTr.go.activeInHierarchy); }
 		}
-		[Obsolete] public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public bool isStatic { get; set; }
-		public SceneManagement.Scene scene { get { return SceneManagement.SceneManager.SceneOf(sceneHandle); } }
 
 		internal bool IsAsset { get { return tr.root.go.assetFlag; } }
 
@@ -76,8 +67,7 @@ namespace UnityEngine
 		{
 			if (t == typeof(Transform)) return tr;
 			foreach (RequireComponent rc in t.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type r in new Type[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (r != null && GetComponent(r) == null) AddComponent(r);
+				if (GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
 			if (t.IsAbstract)
 			{
 				Debug.LogError("Cannot add component of abstract type " + t.Name);
@@ -99,11 +89,6 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in comps) if (c.GetType().Name == type) return c;
-			return null;
-		}
 
 		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
 		public Component GetComponentInChildren(Type type, bool includeInactive)
@@ -132,22 +117,7 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-
-		public Component[] GetComponents(Type type) { return Collect(type, false, false).ToArray(); }
-		public T[] GetComponents<T>() { return Cast<T>(Collect(typeof(T), false, false)); }
-		public Component[] GetComponentsInChildren(Type type) { return Collect(type, true, false).ToArray(); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return Collect(type, true, includeInactive).ToArray(); }
 		public T[] GetComponentsInChildren<T>() { return Cast<T>(Collect(typeof(T), true, false)); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Cast<T>(Collect(typeof(T), true, includeInactive)); }
-		public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-		public T[] GetComponentsInParent<T>(bool includeInactive)
-		{
-			List<Component> res = new List<Component>();
-			for (Transform t = tr; t != null; t = t.parentTr)
-				if (includeInactive || t.go.activeInHierarchy)
-					foreach (Component c in t.go.comps) if (c is T) res.Add(c);
-			return Cast<T>(res);
-		}
 
 		List<Component> Collect(Type type, bool children, bool includeInactive)
 		{
@@ -168,38 +138,10 @@ namespace UnityEngine
 			for (int i = 0; i < a.Length; i++) a[i] = (T)(object)l[i];
 			return a;
 		}
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool got = Engine.Send(this, methodName, value);
-			if (!got && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			bool got = Broadcast(methodName, parameter);
-			if (!got && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-		bool Broadcast(string m, object p)
-		{
-			bool got = Engine.Send(this, m, p);
-			foreach (Transform ch in tr.children.ToArray()) got |= ch.go.Broadcast(m, p);
-			return got;
-		}
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			bool got = false;
-			for (Transform t = tr; t != null; t = t.parentTr) got |= Engine.Send(t.go, methodName, value);
 			if (!got && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
@@ -230,13 +172,6 @@ namespace UnityEngine
 			foreach (GameObject go in Engine.Live())
 				if (go.activeInHierarchy && go.tagName == tag) return go;
 			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> res = new List<GameObject>();
-			foreach (GameObject go in Engine.Live())
-				if (go.activeInHierarchy && go.tagName == tag) res.Add(go);
-			return res.ToArray();
 		}
 	}
 }

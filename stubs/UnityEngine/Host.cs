@@ -71,7 +71,6 @@ namespace UnityEngine
 			if (!inBuildSettings) unlisted++;
 		}
 		internal static int unlisted;
-		public static void ClearScenes() { scenes.Clear(); unlisted = 0; }
 
 		public static void Frame() { Engine.Frame(); }
 

@@ -4,20 +4,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum HideFlags
-	{
-		None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8,
-		DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61
-	}
-
 	public class Object
 	{
 		static int nextId;
 		internal bool destroyed;
 		internal string objName = "";
 		readonly int instanceId;
-
-		public HideFlags hideFlags;
 
 		public Object()
 		{
@@ -32,8 +24,6 @@ namespace UnityEngine
 
 		internal virtual string GetName() { return objName; }
 		internal virtual void SetName(string v) { objName = v; }
-
-		public int GetInstanceID() { return instanceId; }
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && destroyed); }
@@ -57,12 +47,6 @@ namespace UnityEngine
 		{
 			if (IsNull(obj)) return;
 			Engine.QueueDestroy(obj, t);
-		}
-		public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-		{
-			if (IsNull(obj)) return;
-			Engine.DestroyNow(obj);
 		}
 		[Obsolete("use Object.Destroy instead.")]
 		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
@@ -93,19 +77,11 @@ namespace UnityEngine
 		{
 			return Engine.Clone(original, null, true, position, rotation, true);
 		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-		{
-			return Engine.Clone(original, parent, true, position, rotation, true);
-		}
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			return (T)Instantiate((Object)original, position, rotation);
-		}
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			return (T)Instantiate((Object)original, position, rotation, parent);
 		}
 
 		public static Object FindObjectOfType(Type type)

@@ -9,7 +9,6 @@ namespace UnityEngine
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
 		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 	}
 }
 
@@ -25,26 +24,6 @@ namespace UnityEngine.SceneManagement
 		internal bool valid;
 
 		public string name { get { return sceneName; } }
-		public int buildIndex { get { return index; } }
-		public string path { get { return valid ? "Assets/" + sceneName + ".unity" : ""; } }
-		public bool isLoaded
-		{
-			get
-			{
-				foreach (Scene s in SceneManager.loaded) if (s.handle == handle) return valid;
-				return false;
-			}
-		}
-		public bool IsValid() { return valid; }
-		public int rootCount { get { return GetRootGameObjects().Length; } }
-		public GameObject[] GetRootGameObjects()
-		{
-			List<GameObject> res = new List<GameObject>();
-			foreach (GameObject go in Engine.Live()) if (go.tr.parentTr == null && go.sceneHandle == handle) res.Add(go);
-			return res.ToArray();
-		}
-		public static bool operator ==(Scene a, Scene b) { return a.handle == b.handle; }
-		public static bool operator !=(Scene a, Scene b) { return a.handle != b.handle; }
 		public override bool Equals(object o) { return o is Scene && ((Scene)o).handle == handle; }
 		public override int GetHashCode() { return handle; }
 	}
@@ -74,28 +53,9 @@ namespace UnityEngine.SceneManagement
 			requests.Clear();
 		}
 
-		internal static Scene SceneOf(int handle)
-		{
-			if (handle == Engine.DontDestroyScene) return new Scene { handle = handle, sceneName = "DontDestroyOnLoad", index = -1, valid = true };
-			foreach (Scene s in loaded) if (s.handle == handle) return s;
-			return new Scene { handle = handle };
-		}
-
 		public static int sceneCount { get { return loaded.Count; } }
 		public static int sceneCountInBuildSettings { get { return Host.scenes.Count - Host.unlisted; } }
-		public static Scene GetActiveScene() { return SceneOf(activeHandle); }
 		public static Scene GetSceneAt(int index) { return loaded[index]; }
-		public static Scene GetSceneByName(string name)
-		{
-			foreach (Scene s in loaded) if (s.name == name) return s;
-			return new Scene();
-		}
-		public static bool SetActiveScene(Scene scene)
-		{
-			if (!scene.isLoaded) return false;
-			activeHandle = scene.handle;
-			return true;
-		}
 
 		static int IndexOf(string name)
 		{
@@ -116,11 +76,6 @@ namespace UnityEngine.SceneManagement
 			int i = IndexOf(sceneName);
 			if (Check(i, sceneName)) requests.Add(new Request { index = i, mode = mode, frame = Time.frameCount });
 		}
-		public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
-		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode)
-		{
-			if (Check(sceneBuildIndex, "#" + sceneBuildIndex)) requests.Add(new Request { index = sceneBuildIndex, mode = mode, frame = Time.frameCount });
-		}
 
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
@@ -128,7 +83,6 @@ namespace UnityEngine.SceneManagement
 			int i = IndexOf(sceneName);
 			return Check(i, sceneName) ? Queue(i, mode) : null;
 		}
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single); }
 		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode)
 		{
 			return Check(sceneBuildIndex, "#" + sceneBuildIndex) ? Queue(sceneBuildIndex, mode) : null;
@@ -165,7 +119,6 @@ namespace UnityEngine.SceneManagement
 				foreach (GameObject go in Engine.Live())
 					if (go.tr.parentTr == null && go.sceneHandle != Engine.DontDestroyScene) Engine.DestroyNow(go);
 				loaded.Clear();
-				Time.levelLoadD = Time.timeD;
 			}
 			Scene s = new Scene { handle = nextHandle++, sceneName = entry.Key, index = index, valid = true };
 			loaded.Add(s);

@@ -7,7 +7,7 @@ namespace UnityEngine
 	public class Time
 	{
 		internal const double frameDelta = 1.0 / 30.0;
-		internal static double timeD, unscaledD, levelLoadD, fixedAcc;
+		internal static double timeD, unscaledD, fixedAcc;
 		internal static int frames;
 		internal static bool inFixed;
 		static float scale = 1f;
@@ -15,7 +15,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			timeD = unscaledD = levelLoadD = fixedAcc = 0;
+			timeD = unscaledD = fixedAcc = 0;
 			frames = 0;
 			inFixed = false;
 			scale = 1f;
@@ -30,16 +30,10 @@ namespace UnityEngine
 		}
 
 		public static float deltaTime { get { return inFixed ? fixedDelta : (float)(frameDelta * scale); } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float unscaledDeltaTime { get { return (float)frameDelta; } }
 		public static float fixedDeltaTime { get { return fixedDelta; } set { fixedDelta = value > 0 ? value : fixedDelta; } }
 		public static float time { get { return (float)timeD; } }
-		public static float fixedTime { get { return (float)timeD; } }
-		public static float unscaledTime { get { return (float)unscaledD; } }
-		public static float timeSinceLevelLoad { get { return (float)(timeD - levelLoadD); } }
 		public static float realtimeSinceStartup { get { return (float)unscaledD; } }
 		public static int frameCount { get { return frames; } }
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 		public static float timeScale
 		{
 			get { return scale; }
@@ -51,29 +45,20 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+	public enum TouchPhase { Began = 0, Moved = 1, Ended = 3 }
 
 	public struct Touch
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 rawPosition { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
-		A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, G = 103, H = 104, I = 105, J = 106, K = 107, L = 108, M = 109,
-		N = 110, O = 111, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117, V = 118, W = 119, X = 120, Y = 121, Z = 122,
-		Delete = 127, KeypadEnter = 271, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-		Home = 278, End = 279, PageUp = 280, PageDown = 281,
-		RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308, Menu = 319,
-		Mouse0 = 323, Mouse1 = 324, Mouse2 = 325
+		Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Alpha0 = 48,
+		KeypadEnter = 271, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, LeftControl = 306, Mouse0 = 323
 	}
 
 	public class Input
@@ -120,8 +105,6 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return key == KeyCode.Mouse0 ? held : KeyIn(key, 0); }
 		public static bool GetKeyDown(KeyCode key) { return key == KeyCode.Mouse0 ? down : KeyIn(key, 0); }
 		public static bool GetKeyUp(KeyCode key) { return key == KeyCode.Mouse0 ? up : KeyIn(key, 1); }
-		public static bool GetKey(string name) { return GetKey(Named(name)); }
-		public static bool GetKeyDown(string name) { return GetKeyDown(Named(name)); }
 		public static bool GetKeyUp(string name) { return GetKeyUp(Named(name)); }
 
 		static KeyCode Named(string name)
@@ -144,9 +127,7 @@ namespace UnityEngine
 			throw new ArgumentException("Input Key named: " + name + " is unknown");
 		}
 
-		public static bool GetButton(string buttonName) { return Button(buttonName, 0); }
 		public static bool GetButtonDown(string buttonName) { return Button(buttonName, 1); }
-		public static bool GetButtonUp(string buttonName) { return Button(buttonName, 2); }
 		static bool Button(string name, int which)
 		{
 			switch (name)
@@ -165,12 +146,7 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get { return mousePos; } }
 
 		public static int touchCount { get { return touchList.Length; } }
-		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
-		public static bool multiTouchEnabled { get; set; } = true;
-		public static bool touchSupported { get { return true; } }
 		public static Vector3 acceleration { get { return Host.acceleration; } }
-		public static bool anyKey { get { return held || downFrame.ContainsValue(Time.frameCount); } }
-		public static bool anyKeyDown { get { return down || downFrame.ContainsValue(Time.frameCount); } }
 	}
 }

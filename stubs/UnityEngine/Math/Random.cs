@@ -10,11 +10,6 @@ namespace UnityEngine
 			set { rng = new System.Random(value); }
 		}
 
-		public static float value
-		{
-			get { return (float)rng.NextDouble(); }
-		}
-
 		public static int Range(int min, int max)
 		{
 			if (min == max)

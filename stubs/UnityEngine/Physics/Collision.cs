@@ -14,7 +14,6 @@ namespace UnityEngine
 
 		// As in Unity: the body's object when the other has one, else the collider's.
 		public Transform transform { get { return rigidbody != null ? rigidbody.transform : collider.transform; } }
-		public GameObject gameObject { get { return transform.gameObject; } }
 	}
 
 	public struct RaycastHit
@@ -23,8 +22,6 @@ namespace UnityEngine
 		public Vector3 normal;
 		public float distance;
 		internal Collider hitCollider;
-
-		public Collider collider { get { return hitCollider; } }
 		public Rigidbody rigidbody { get { return hitCollider != null ? hitCollider.attachedRigidbody : null; } }
 
 		// As in Unity: the body's transform when the collider has one.

@@ -17,19 +17,9 @@ namespace UnityEngine
 			names[10] = "GROUP_2";
 		}
 
-		public int value;
-
-		public static implicit operator int(LayerMask m) { return m.value; }
-		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
-
 		public static int NameToLayer(string layerName)
 		{
 			return System.Array.IndexOf(names, layerName);
-		}
-
-		public static string LayerToName(int layer)
-		{
-			return layer >= 0 && layer < 32 ? names[layer] ?? "" : "";
 		}
 	}
 }
