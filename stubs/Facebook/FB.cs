@@ -179,21 +179,13 @@ namespace Facebook.Unity
 
 		public static class Canvas
 		{
-			// Billing: every payment stays unpaid unless a test sets FBPayments.TestSucceedNext.
-			internal static bool succeedNext;
-
+			// Billing: every payment stays unpaid.
 			public static void Pay(string product, string action = "purchaseitem", int quantity = 1, FacebookDelegate<IPayResult> callback = null)
 			{
 				CheckInit();
 				Result r = new Result();
-				if (succeedNext)
-				{
-					succeedNext = false;
-					r.ResultDictionary = new Dictionary<string, object> { { "status", "completed" }, { "quantity", quantity }, { "product", product } };
-				}
-				else
-					r.Cancelled = true;
-				Debug.Log("[Facebook] payment " + product + " x" + quantity + ": " + (r.Cancelled ? "not paid" : "paid"));
+				r.Cancelled = true;
+				Debug.Log("[Facebook] payment " + product + " x" + quantity + ": not paid");
 				Answer(callback, r);
 			}
 		}

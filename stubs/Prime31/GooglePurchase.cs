@@ -9,10 +9,5 @@ namespace Prime31
 		{
 			this.productId = productId;
 		}
-
-		public override string ToString()
-		{
-			return "<GooglePurchase> productId: " + productId;
-		}
 	}
 }
