@@ -36,7 +36,7 @@ public class BootTests
 		if (Game.Isolate(offline: true)) return;
 		Game.Boot();
 		Assert.Empty(App42Server.UserNames());
-		Assert.Equal("LoadingUIScene", LastLoaded());
+		Assert.Equal("GameScene", SceneManager.GetSceneAt(0).name);
 		Assert.NotNull(TagMgr.MainUIMgr);
 	}
 
@@ -48,10 +48,5 @@ public class BootTests
 		Assert.True(TagMgr.MainUIMgr.main.activeSelf);
 		Vector3 d = TagMgr.AirplaneCtl.transform.position - GameMgr.startPoint.position;
 		Assert.True(new Vector2(d.x, d.z).magnitude < 10, "fighter at " + TagMgr.AirplaneCtl.transform.position);
-	}
-
-	static string LastLoaded()
-	{
-		return Enumerable.Range(0, SceneManager.sceneCount).Select(i => SceneManager.GetSceneAt(i).name).FirstOrDefault(n => n == "LoadingUIScene") ?? "LoadingUIScene";
 	}
 }

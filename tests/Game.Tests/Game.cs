@@ -1,6 +1,6 @@
 // Test harness: each test runs in a game of its own (a fresh load of the game, the stand-ins and
-// the Player, so every static starts anew, and a new data folder), started and driven the way the
-// Player does it.
+// the Player, so every static starts anew, and a new data folder, removed after the test), started
+// and driven the way the Player does it.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -33,7 +33,7 @@ public static class Game
 			// The same dice every run, so that a test takes the same path each time.
 			UnityEngine.Random.seed = 1;
 			Host.offline = offline;
-			Host.dataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+			Host.dataPath = DataPath(new StackFrame(1).GetMethod());
 			return false;
 		}
 		MethodBase test = new StackFrame(1).GetMethod();
@@ -50,8 +50,18 @@ public static class Game
 		finally
 		{
 			context.Unload();
+			if (Directory.Exists(DataPath(test)))
+			{
+				Directory.Delete(DataPath(test), true);
+			}
 		}
 		return true;
+	}
+
+	// The test's data folder, kept until the test is over.
+	static string DataPath(MethodBase test)
+	{
+		return Path.Combine(Path.GetTempPath(), "game-tests", Environment.ProcessId + "-" + test.DeclaringType.Name + "." + test.Name);
 	}
 
 	static void ExceptionDispatchInfoThrow(Exception e)

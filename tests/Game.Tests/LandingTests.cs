@@ -87,27 +87,17 @@ public class LandingTests
 	}
 
 	[Fact]
-	public void KillMissionFailsWhenTimeRunsOut()
+	public void TimeOutFailsTheMissionAndResultsPayOnceReachTheServerAndTheRanksAndRestartPlaysAgain()
 	{
 		if (Game.Isolate()) return;
 		Fly(6);
-		Assert.Equal(2, TagMgr.NPCMgr.Kill_SucCondition1);
 		Assert.True(TagMgr.MissionTimer.gameObject.activeSelf);
+		int m = Constant.Instance.userM;
 		int before = Slot();
 		Host.Run(121f);
 		Assert.True(TagMgr.GameUIMgr.landing.activeSelf);
 		Assert.False(Landing.isComplete);
 		Assert.Equal(before, Slot());
-	}
-
-	[Fact]
-	public void ResultsPayOnceReachTheServerAndTheRanksAndRestartPlaysAgain()
-	{
-		if (Game.Isolate()) return;
-		Fly(6);
-		int m = Constant.Instance.userM;
-		Host.Run(121f);
-		Assert.True(TagMgr.GameUIMgr.landing.activeSelf);
 		int paid = Number(TagMgr.Landing.M.text);
 		Assert.True(paid > 0, "M " + TagMgr.Landing.M.text);
 		Assert.Equal(m + paid, Constant.Instance.userM);

@@ -111,6 +111,21 @@ public class StoreTests
 		Assert.Equal(WaitPopup.STATE.None, WaitPopup.state);
 	}
 
+	[Fact]
+	public void PaidGoldPackRaisesGoldOnTheServerToo()
+	{
+		if (Game.Isolate()) return;
+		Menu(3);
+		Game.Do("click MainUIMgr Main_GoCash");
+		Prime31.GoogleIAB.TestPayNext = true;
+		Game.Do("click Gold0 OnClick");
+		Host.Run(1f);
+		int pack = TableMgr.item_consumable[TableMgr.shop_exchange[0].ItemIndex].Gold;
+		Assert.Equal(3 + pack + pack * Constant.Instance.goldSale / 100, Constant.Instance.userGold);
+		Assert.Equal(20, Shown().idx);
+		Assert.Contains(App42Server.Documents("WW1DB", "Users"), d => d.Contains(Constant.Instance.userName) && d.Contains("\"" + Constant.Instance.userGold + "\""));
+	}
+
 	// Each M pack exchanges its own row, whatever fighter was chosen last.
 	[Fact]
 	public void MPacksExchangeTheirOwnAmountsOrAreRefusedWhenShort()
