@@ -52,8 +52,10 @@ public static partial class Scenes
 			p.tag = "AirplaneCtl";
 			p.layer = LayerMask.NameToLayer("AIRPLANE");
 			p.AddComponent<BoxCollider>().size = new Vector3(10, 3, 10);
-			p.AddComponent<Rigidbody>().isKinematic = true;
-			p.AddComponent<Animation>();
+			// A moving body, so that it meets the units (AirplaneCtl.Start freezes it).
+			p.AddComponent<Rigidbody>();
+			// Steady flight plays the looping Idle clip, which a dodge waits for.
+			p.AddComponent<Animation>().clip = new AnimationClip { name = "Idle", wrapMode = WrapMode.Loop };
 			p.AddComponent<AudioSource>();
 			p.AddComponent<AirplaneCtl>();
 		});
@@ -77,36 +79,37 @@ public static partial class Scenes
 		Child(ground, "w1_w00_0", typeof(MeshRenderer));
 		Child(ground, "w1_w00_1", typeof(MeshRenderer));
 		GameObject objects = Child(root, "ObjectCtl", typeof(ObjectCtl));
-		// The other camp's infantry, tank and plane, one a lane at the plane's height, and the own
-		// camp's supply truck (NPC rows 0-2 camp 2, 3-5 camp 1, 6/7 the trucks of camps 1/2).
-		bool camp1 = TableMgr.fighter == null || TableMgr.fighter[MainPivot.selectIdx].Group == 1;
-		int[] rows = camp1 ? new[] { 0, 1, 2, 6 } : new[] { 3, 4, 5, 7 };
+		// Both camps' infantry, tank and plane, one a lane at the plane's height, each with its supply
+		// truck (NPC rows 0-2 and 7 camp 2, 3-5 and 6 camp 1): the fighter's camp, known only later,
+		// decides which are its foes. The camps stand out of each other's range.
+		int[] rows = { 0, 1, 2, 7, 3, 4, 5, 6 };
 		for (int i = 0; i < rows.Length; i++)
 		{
 			GameObject npc = Child(objects, "NPC" + rows[i]);
-			npc.transform.localPosition = new Vector3(new[] { 0, -20, 20, 20 }[i], 0, 300 + 300 * i);
+			npc.transform.localPosition = new Vector3(new[] { 0, -20, 20, 20 }[i % 4], 0, i < 4 ? 300 + 300 * i : 1500 + 150 * (i - 4));
 			npc.AddComponent<SphereCollider>().radius = 6;
 			npc.AddComponent<Rigidbody>().isKinematic = true;
 			npc.AddComponent<Animator>();
 			npc.AddComponent<NPCCtl>().tableIndex = rows[i];
 		}
-		// The tutorial's segment: four more of that infantry down the middle lane, so that five
+		// The tutorial's segment: four more of each camp's infantry down the middle lane, so that five
 		// can carry the supply crates of mission 180/181's goal (NPCMgr.SetDropItem picks them).
-		for (int i = 0; MainUIMgr.isTutorial && i < 4; i++)
+		for (int i = 0; MainUIMgr.isTutorial && i < 8; i++)
 		{
-			GameObject npc = Child(objects, "NPC" + rows[0]);
-			npc.transform.localPosition = new Vector3(0, 0, 400 + 100 * i);
+			GameObject npc = Child(objects, "NPC" + rows[i / 4 * 4]);
+			npc.transform.localPosition = new Vector3(0, 0, (i < 4 ? 400 : 1600) + 100 * (i % 4));
 			npc.AddComponent<SphereCollider>().radius = 6;
 			npc.AddComponent<Rigidbody>().isKinematic = true;
 			npc.AddComponent<Animator>();
-			npc.AddComponent<NPCCtl>().tableIndex = rows[0];
+			npc.AddComponent<NPCCtl>().tableIndex = rows[i / 4 * 4];
 		}
-		// Pick-ups along the middle lane: coins, then missiles, bombs, the magnet, fuel and a shield.
-		int[] items = { 23, 23, 23, 36, 37, 24, 31, 25, 25, 38, 33 };
+		// Pick-ups along the middle lane: coins, then missiles, bombs, the magnet, fuel and a shield;
+		// in the right lane the super jump and the super fly.
+		int[] items = { 23, 23, 23, 36, 37, 24, 31, 25, 25, 38, 33, 34, 35 };
 		for (int i = 0; i < items.Length; i++)
 		{
 			GameObject item = Child(objects, "DropItem" + items[i]);
-			item.transform.localPosition = new Vector3(0, 0, 100 + 40 * i);
+			item.transform.localPosition = i < 11 ? new Vector3(0, 0, 100 + 40 * i) : new Vector3(20, 0, 200 + 100 * (i - 11));
 			Pickup(item, items[i]);
 		}
 		GameObject loader = Child(root, "MapLoader");

@@ -49,6 +49,28 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void RammingTheTankKillsItOnceAndCostsThePlaneItsRamDamage()
+	{
+		if (Game.Isolate()) return;
+		Fly();
+		AirplaneCtl plane = TagMgr.AirplaneCtl;
+		NPCCtl tank = Unit(1);
+		// The gun held, so the plane flies into the tank ahead in its lane.
+		Game.Do("swipe left");
+		Assert.True(RunUntil(() => plane.speed > 0, 10));
+		plane.isGun = false;
+		float hp = plane.hp;
+		float z = plane.transform.position.z;
+		Assert.True(RunUntil(() => tank.IsState(NPCCtl.STATE.DIE), 60));
+		Host.Run(1f);
+		Assert.Equal(200 - 100000, tank.hp);
+		// Its AfterEffect, beside the fuel burnt on the way.
+		Assert.Equal(100f, hp - plane.hp - (plane.transform.position.z - z), 1);
+		Assert.Equal(1, plane.MmoneyDestory);
+		Assert.Equal(1, NPCMgr.VehiclesDestroyed);
+	}
+
+	[Fact]
 	public void AWreckTakesNoMoreHitsSoItDiesOnce()
 	{
 		if (Game.Isolate()) return;

@@ -13,6 +13,15 @@ public class FlightTests
 		return TagMgr.AirplaneCtl;
 	}
 
+	static bool FlyUntil(System.Func<bool> done)
+	{
+		for (int i = 0; i < 300 && !done(); i++)
+		{
+			Host.Run(0.1f);
+		}
+		return done();
+	}
+
 	[Fact]
 	public void TapStartsTheFlightAndSwipesMoveOneLaneWithinThree()
 	{
@@ -93,15 +102,14 @@ public class FlightTests
 		float speed = plane.speed;
 		MapJumpInit map = MapMgr.nowMapJump;
 		Assert.False(map.gameObject.activeSelf);
-		// The super-jump pick-up, put in the plane's path.
-		Object.Instantiate(TagMgr.DropItemMgr.Objects[34], plane.transform.position + new Vector3(0, 0, 30), Quaternion.identity);
-		Host.Run(3f);
-		Assert.True(plane.isSuperJump);
+		// The segment's super-jump pick-up, in the right lane.
+		Game.Do("swipe right");
+		Assert.True(FlyUntil(() => plane.isSuperJump));
+		Host.Run(1.5f);
 		Assert.Equal(speed + 20, plane.speed);
 		Assert.True(map.gameObject.activeSelf);
 		Assert.Equal(30f, plane.transform.position.y, 0);
-		Host.Run(7f);
-		Assert.False(plane.isSuperJump);
+		Assert.True(FlyUntil(() => !plane.isSuperJump));
 		Assert.Equal(speed, plane.speed);
 		Assert.True(map == null);
 		Assert.False(MapMgr.nowMapJump.gameObject.activeSelf);
@@ -114,12 +122,14 @@ public class FlightTests
 		AirplaneCtl plane = TakeOff();
 		float speed = plane.speed;
 		MapSuperFlyInit map = MapMgr.nowMapSuperFly;
-		Object.Instantiate(TagMgr.DropItemMgr.Objects[35], plane.transform.position + new Vector3(0, 0, 30), Quaternion.identity);
-		Host.Run(3f);
-		Assert.True(plane.isSuperFly);
+		// Past the super jump, into the right lane to the super-fly pick-up.
+		FlyUntil(() => plane.transform.position.z > 210);
+		Game.Do("swipe right");
+		Assert.True(FlyUntil(() => plane.isSuperFly));
+		Host.Run(1f);
 		Assert.Equal(speed + 40, plane.speed);
 		Assert.True(map.gameObject.activeSelf);
-		Host.Run(6f);
+		Host.Run(5f);
 		Assert.False(plane.isSuperFly);
 		Assert.Equal(speed, plane.speed);
 		Assert.True(map == null);
