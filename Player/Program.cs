@@ -178,6 +178,16 @@ public static class Program
 		{
 			s += Flight();
 		}
+		// The mission's time left, and the results: score, M, gold and level.
+		if (TagMgr.MissionTimer != null && TagMgr.MissionTimer.gameObject.activeInHierarchy)
+		{
+			s += " | time " + TagMgr.MissionTimer.label.text;
+		}
+		if (TagMgr.Landing != null && TagMgr.Landing.gameObject.activeInHierarchy)
+		{
+			Landing l = TagMgr.Landing;
+			s += " | results score " + l.star.text + " M " + l.M.text + " gold " + l.G.text + " level " + l.levleLabel.text;
+		}
 		// The rival banner in flight, and the ranking board shown with its filled rows and my row.
 		if (TagMgr.TopFly != null && TagMgr.TopFly.gameObject.activeInHierarchy && TagMgr.TopFly.userNkck.text != "")
 		{
@@ -187,11 +197,8 @@ public static class Program
 		{
 			s += Board(TagMgr.RankingCtl) + Board(TagMgr.RankingNationCtl) + Board(TagMgr.RankingNationMyCtl) + Board(TagMgr.RankingFacebookCtl);
 		}
-		// The landing's top flyers with the results (its rows sit on the in-flight HUD's object).
-		if (TagMgr.GameUIMgr != null && TagMgr.GameUIMgr.landing.activeInHierarchy)
-		{
-			s += Board(TagMgr.RankingIngameCtl, true);
-		}
+		// The landing's board shown with the results: the top flyers or the Facebook friends.
+		s += Board(TagMgr.RankingIngameCtl) + Board(TagMgr.RankingFacebookIngameCtl);
 		// The mission list shown: each row's title, locked or done.
 		MissionInfoCtl list = TagMgr.MissionInfoCtl;
 		for (int i = 0; list != null && list.gameObject.activeInHierarchy && i < list.titles.Length; i++)
@@ -201,9 +208,9 @@ public static class Program
 		return s;
 	}
 
-	static string Board(MonoBehaviour board, bool shown = false)
+	static string Board(MonoBehaviour board)
 	{
-		if (board == null || !shown && !board.gameObject.activeInHierarchy)
+		if (board == null || !board.gameObject.activeInHierarchy)
 		{
 			return "";
 		}
@@ -258,9 +265,10 @@ public static class Program
 		MissionClear mc = TagMgr.MissionClear;
 		Func<UILabel, UISprite, string> goal = (l, c) => l.gameObject.activeSelf ? " \"" + l.text + "\"" + (c.enabled ? " ok" : "") : "";
 		s += mc != null ? " | goals" + goal(mc.clear1, mc.check1) + goal(mc.clear2, mc.check2) + goal(mc.clear3, mc.check3) : "";
-		// Where the plane flies (the nearest of the three lanes, climbed or not) and its HP (the fuel) in tenths.
+		// Where the plane flies (the nearest of the three lanes, climbed or not), whether a dodge or
+		// the shield covers it, and its HP (the fuel) in tenths.
 		Vector3 p = TagMgr.AirplaneCtl.transform.position;
-		return s + " | plane " + (p.x < -10 ? "left" : p.x > 10 ? "right" : "centre") + (p.y > 6 ? " up" : "") + " HP " + Math.Ceiling(TagMgr.AirPlaneHP.fBar.fillAmount * 10) * 10 + "%";
+		return s + " | plane " + (p.x < -10 ? "left" : p.x > 10 ? "right" : "centre") + (p.y > 6 ? " up" : "") + (TagMgr.AirplaneCtl.isAvoidabilityTime ? " covered" : "") + " HP " + Math.Ceiling(TagMgr.AirPlaneHP.fBar.fillAmount * 10) * 10 + "%";
 	}
 
 	// The active object of that name; a path with '/' is searched from the roots.

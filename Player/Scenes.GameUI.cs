@@ -8,7 +8,7 @@ public static partial class Scenes
 	{
 		GameObject go = Root("GameUIMgr", "GameUIMgr");
 		Child(go, "Camera", typeof(Camera));
-		GameObject inGame = Child(go, "inGame", typeof(UIGame), typeof(AimbarCtl), typeof(TopFly), typeof(RankingIngameCtl), typeof(RankingFacebookIngameCtl));
+		GameObject inGame = Child(go, "inGame", typeof(UIGame), typeof(AimbarCtl), typeof(TopFly));
 		// The buttons hide themselves in Start: each sits on its own child, as do the HUD parts.
 		foreach (Type t in new Type[] { typeof(BtnGun), typeof(BtnMissile), typeof(BtnBomb), typeof(BtnBoosterUp), typeof(BtnMagnet), typeof(BtnDummy), typeof(AirPlaneHP), typeof(Map), typeof(Ami), typeof(MissionClear) })
 		{
@@ -25,8 +25,13 @@ public static partial class Scenes
 		}
 		gunBtn.GetComponent<BtnGun>().guns = guns;
 		Child(Child(inGame, "HPWarning", typeof(HPWarning)), "warning", typeof(UISprite));
-		inGame.GetComponent<RankingIngameCtl>().rank_slot = Prefab("rank_slot", typeof(RankOnClick));
+		// The results' two ranking boards, each in its root on the landing panel that shows them.
 		GameObject landing = Child(go, "landing", typeof(Landing));
+		Landing results = landing.GetComponent<Landing>();
+		results.globalRankRoot = Child(landing, "globalRankRoot");
+		results.facebookRankRoot = Child(landing, "facebookRankRoot");
+		Child(results.globalRankRoot, "RankingIngame", typeof(RankingIngameCtl)).GetComponent<RankingIngameCtl>().rank_slot = Prefab("rank_slot", typeof(RankOnClick));
+		Child(results.facebookRankRoot, "RankingFacebookIngame", typeof(RankingFacebookIngameCtl)).GetComponent<RankingFacebookIngameCtl>().rank_slot = Prefab("rank_slot", typeof(RankOnClick));
 		GameObject pause = Child(go, "pause", typeof(Pause));
 		// The battle-zone items on sale in pause: consumable rows 1-5 (repair kits, bombs, shield, extra time).
 		for (int i = 1; i <= 5; i++)
@@ -36,6 +41,12 @@ public static partial class Scenes
 		GameObject gyro = Child(go, "gyroSetting", typeof(Gyrosetting));
 		// The in-game store (gold and M packs) opens from pause; it starts hidden, as pause waits for it to be.
 		GameObject store = Child(go, "store_02");
+		// Its gold packs, as in the menu's store.
+		GameObject gridG = Child(store, "UIGrid_G");
+		for (int i = 0; i < 6; i++)
+		{
+			Child(gridG, "Gold" + i, typeof(GoldOnClick)).GetComponent<GoldOnClick>().idx = i;
+		}
 		store.SetActive(false);
 		GameObject gridM = Child(store, "UIGrid_M");
 		for (int i = 0; i < 6; i++)
@@ -59,11 +70,17 @@ public static partial class Scenes
 		mgr.pause = pause;
 		mgr.gyroSetting = gyro;
 		mgr.store_02 = store;
+		mgr.UIGrid_G = gridG;
 		mgr.UIGrid_M = gridM;
 		mgr.touchScreen = touch;
 		mgr.inGame_touchMe = touchMe;
 		mgr.controlHelp = help;
 		mgr.GameText = text;
+		// The in-flight messages: each hides again a while after it is shown.
+		foreach (GameObject message in new GameObject[] { mgr.Bomb_empty_text, mgr.gun_empty_text, mgr.rocket_empty_text, mgr.refresh_empty_text, mgr.mmoney_empty_text, mgr.gold_empty_text, mgr.mmoney_use_text })
+		{
+			message.AddComponent<GameText>();
+		}
 		mgr._Popup = Prefab("Popup", typeof(Popup));
 		mgr._WaitPopup = Prefab("WaitPopup", typeof(WaitPopup));
 		mgr._PopupIngame = Prefab("PopupIngame", typeof(PopupIngame));

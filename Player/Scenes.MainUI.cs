@@ -89,6 +89,15 @@ public static partial class Scenes
 			nations.score[i] = Child(nationRank, "score" + i, typeof(UILabel)).GetComponent<UILabel>();
 		}
 		GameObject techLab = Child(go, "TechLab", typeof(TechLabCtl));
+		// Each stat's two prices sit on their own buttons, which TechLabCtl hides at the stat's top level.
+		foreach (string stat in new[] { "HP", "GUN", "ROCKET", "BOMB", "SPEED", "MAGNET", "SHILED" })
+		{
+			foreach (string pay in new[] { "Gold", "Mmoney" })
+			{
+				GameObject price = Child(Child(techLab, stat + "_" + pay + "Up"), stat.ToLower() + pay, typeof(UILabel));
+				typeof(TechLabCtl).GetField(stat.ToLower() + pay).SetValue(techLab.GetComponent<TechLabCtl>(), price.GetComponent<UILabel>());
+			}
+		}
 		GameObject missionEp = Child(go, "MissionEp");
 		// One button per episode of the fighter's camp (EpisodeCtl adds 4 rows for camp 2).
 		GameObject[] episodes = new GameObject[4];

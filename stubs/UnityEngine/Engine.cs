@@ -488,12 +488,17 @@ namespace UnityEngine
 			if (t.IsArray) return t.GetArrayRank() == 1 ? Array.CreateInstance(t.GetElementType(), 0) : null;
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(t);
 			if (!typeof(Object).IsAssignableFrom(t) || t.IsAbstract || t == typeof(Object)) return null;
-			if (t == typeof(GameObject)) return Host.Prefab(name);
-			if (typeof(Component).IsAssignableFrom(t))
+			if (typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject))
 			{
 				if (t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)) return null;
 				GameObject child = new GameObject(name);
 				child.tr.SetParent(owner.transform, false);
+				// A scene's own object in a GameObject field waits hidden until the code shows it.
+				if (t == typeof(GameObject))
+				{
+					child.SetActive(false);
+					return child;
+				}
 				if (t == typeof(Transform)) return child.tr;
 				placeholderDepth++;
 				try { return child.AddComponent(t); }
