@@ -85,23 +85,13 @@ public static partial class Scenes
 		int[] rows = { 0, 1, 2, 7, 3, 4, 5, 6 };
 		for (int i = 0; i < rows.Length; i++)
 		{
-			GameObject npc = Child(objects, "NPC" + rows[i]);
-			npc.transform.localPosition = new Vector3(new[] { 0, -20, 20, 20 }[i % 4], 0, i < 4 ? 300 + 300 * i : 1500 + 150 * (i - 4));
-			npc.AddComponent<SphereCollider>().radius = 6;
-			npc.AddComponent<Rigidbody>().isKinematic = true;
-			npc.AddComponent<Animator>();
-			npc.AddComponent<NPCCtl>().tableIndex = rows[i];
+			Unit(objects, rows[i], new Vector3(new[] { 0, -20, 20, 20 }[i % 4], 0, i < 4 ? 300 + 300 * i : 1500 + 150 * (i - 4)));
 		}
 		// The tutorial's segment: four more of each camp's infantry down the middle lane, so that five
 		// can carry the supply crates of mission 180/181's goal (NPCMgr.SetDropItem picks them).
 		for (int i = 0; MainUIMgr.isTutorial && i < 8; i++)
 		{
-			GameObject npc = Child(objects, "NPC" + rows[i / 4 * 4]);
-			npc.transform.localPosition = new Vector3(0, 0, (i < 4 ? 400 : 1600) + 100 * (i % 4));
-			npc.AddComponent<SphereCollider>().radius = 6;
-			npc.AddComponent<Rigidbody>().isKinematic = true;
-			npc.AddComponent<Animator>();
-			npc.AddComponent<NPCCtl>().tableIndex = rows[i / 4 * 4];
+			Unit(objects, rows[i / 4 * 4], new Vector3(0, 0, (i < 4 ? 400 : 1600) + 100 * (i % 4)));
 		}
 		// Pick-ups along the middle lane: coins, then missiles, bombs, the magnet, fuel and a shield;
 		// in the right lane the super jump and the super fly.
@@ -117,6 +107,17 @@ public static partial class Scenes
 		loader.AddComponent<BoxCollider>().size = new Vector3(400, 400, 10);
 		loader.GetComponent<BoxCollider>().isTrigger = true;
 		loader.AddComponent<MapLoader>().sizeX = 2000;
+	}
+
+	// A unit of the NPC table's row, standing where the segment places it.
+	static void Unit(GameObject objects, int row, Vector3 position)
+	{
+		GameObject npc = Child(objects, "NPC" + row);
+		npc.transform.localPosition = position;
+		npc.AddComponent<SphereCollider>().radius = 6;
+		npc.AddComponent<Rigidbody>().isKinematic = true;
+		npc.AddComponent<Animator>();
+		npc.AddComponent<NPCCtl>().tableIndex = row;
 	}
 
 	// A bonus map (JUMP, SUPERFLY_00), moved to the plane when the bonus starts: the trigger at its
