@@ -21,7 +21,7 @@ namespace AssemblyCSharp
 		public CustomCodeResponse() {
 		}
 
-		public  void OnSuccess(Object response) 
+		public virtual void OnSuccess(Object response) 
 		{
 			
 			// Only a JSONObject response counts as success. Any other type leaves the state

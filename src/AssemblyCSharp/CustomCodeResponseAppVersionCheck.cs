@@ -9,22 +9,15 @@ namespace AssemblyCSharp
 	/// when the server's version is above APP_VERSION. Poll getAttErrorCode: it stays at
 	/// STATUS_WATEING until a callback runs.
 	/// </summary>
-	public class CustomCodeResponseAppVersionCheck : App42CallBack
+	public class CustomCodeResponseAppVersionCheck : CustomCodeResponse
 	{
-		private int httpErrorCode;
-		private string result = string.Empty;
-		private int appErrorCode = Constant.STATUS_WATEING;
-
-		public CustomCodeResponseAppVersionCheck() { }
-
-		public void OnSuccess(object response)
+		public override void OnSuccess(object response)
 		{
-			// Only a JSONObject response counts as success, as in CustomCodeResponse.
+			// Only a JSONObject response counts as success, as in CustomCodeResponse, which marks it
+			// once the settings are copied.
 			if (response is JSONObject)
 			{
 				JSONObject res = (JSONObject)response;
-				result = res.ToString();
-
 				Constant cons = Constant.Instance;
 				string ver = GetStr(res, cons.APP_VERSION_KEY, null);
 				if (ver != null)
@@ -50,9 +43,8 @@ namespace AssemblyCSharp
 				cons.techlabNew = int.Parse(GetStr(res, cons.techlabNewKey, cons.techlabNew.ToString()));
 				cons.luckyboxNew = int.Parse(GetStr(res, cons.luckyboxNewKey, cons.luckyboxNew.ToString()));
 				cons.missionsNew = int.Parse(GetStr(res, cons.missionsNewKey, cons.missionsNew.ToString()));
-
-				appErrorCode = Constant.STATUS_SUCCESS;
 			}
+			base.OnSuccess(response);
 		}
 
 		// A missing key keeps the value Constant already has.
@@ -63,27 +55,6 @@ namespace AssemblyCSharp
 				return res.GetField(key).str;
 			}
 			return current;
-		}
-
-		public void OnException(Exception e)
-		{
-			result = e.ToString();
-			App42Exception ex = (App42Exception)e;
-			httpErrorCode = ex.GetHttpErrorCode();
-			appErrorCode = ex.GetAppErrorCode();
-		}
-
-		public string getResult()
-		{
-			return result;
-		}
-		public int getHttpErrorCode()
-		{
-			return httpErrorCode;
-		}
-		public int getAttErrorCode()
-		{
-			return appErrorCode;
 		}
 	}
 }

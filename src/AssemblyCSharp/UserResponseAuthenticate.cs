@@ -8,44 +8,15 @@ namespace AssemblyCSharp
 	/// Callback of Authenticate. On success Constant.IsAccountLocked takes the user's lock flag, which
 	/// LogoUIMgr reads next.
 	/// </summary>
-	public class UserResponseAuthenticate : App42CallBack
+	public class UserResponseAuthenticate : UserResponseCreate
 	{
-		private int httpErrorCode;
-		private string result = string.Empty;
-		private int appErrorCode = Constant.STATUS_WATEING;
-
-		public UserResponseAuthenticate() { }
-
-		public void OnSuccess(object response)
+		public override void OnSuccess(object response)
 		{
-			result = response.ToString();
 			if (response is User)
 			{
-				User user = (User)response;
-				Constant.Instance.IsAccountLocked = user.IsAccountLocked();
-				appErrorCode = Constant.STATUS_SUCCESS;
+				Constant.Instance.IsAccountLocked = ((User)response).IsAccountLocked();
 			}
-		}
-
-		public void OnException(Exception e)
-		{
-			result = e.ToString();
-			App42Exception ex = (App42Exception)e;
-			httpErrorCode = ex.GetHttpErrorCode();
-			appErrorCode = ex.GetAppErrorCode();
-		}
-
-		public string getResult()
-		{
-			return result;
-		}
-		public int getHttpErrorCode()
-		{
-			return httpErrorCode;
-		}
-		public int getAttErrorCode()
-		{
-			return appErrorCode;
+			base.OnSuccess(response);
 		}
 	}
 }

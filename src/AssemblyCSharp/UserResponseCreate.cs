@@ -15,7 +15,7 @@ namespace AssemblyCSharp
 
 		public UserResponseCreate() { }
 
-		public void OnSuccess(object response)
+		public virtual void OnSuccess(object response)
 		{
 			result = response.ToString();
 			if (response is User)
