@@ -41,18 +41,10 @@ public static partial class Scenes
 		GameObject gyro = Child(go, "gyroSetting", typeof(Gyrosetting));
 		// The in-game store (gold and M packs) opens from pause; it starts hidden, as pause waits for it to be.
 		GameObject store = Child(go, "store_02");
-		// Its gold packs, as in the menu's store.
-		GameObject gridG = Child(store, "UIGrid_G");
-		for (int i = 0; i < 6; i++)
-		{
-			Child(gridG, "Gold" + i, typeof(GoldOnClick)).GetComponent<GoldOnClick>().idx = i;
-		}
+		// Its gold and M packs, as in the menu's store.
+		GameObject gridG, gridM;
+		Packs(store, out gridG, out gridM);
 		store.SetActive(false);
-		GameObject gridM = Child(store, "UIGrid_M");
-		for (int i = 0; i < 6; i++)
-		{
-			Child(gridM, "M" + i, typeof(MMoneyOnClick)).GetComponent<MMoneyOnClick>().idx = i;
-		}
 		GameObject touch = Child(go, "touchScreen", typeof(TouchScreen));
 		GameObject touchMe = Child(go, "inGame_touchMe", typeof(TouchMe));
 		GameObject help = Child(go, "controlHelp", typeof(ControlHelp));

@@ -47,16 +47,8 @@ public static partial class Scenes
 		}
 		store01.AddComponent<StoreCtl>().objects = fighters;
 		GameObject store02 = Child(go, "store_02");
-		GameObject gridG = Child(store02, "UIGrid_G");
-		for (int i = 0; i < 6; i++)
-		{
-			Child(gridG, "Gold" + i, typeof(GoldOnClick)).GetComponent<GoldOnClick>().idx = i;
-		}
-		GameObject gridM = Child(store02, "UIGrid_M");
-		for (int i = 0; i < 6; i++)
-		{
-			Child(gridM, "M" + i, typeof(MMoneyOnClick)).GetComponent<MMoneyOnClick>().idx = i;
-		}
+		GameObject gridG, gridM;
+		Packs(store02, out gridG, out gridM);
 		GameObject option = Child(go, "option", typeof(Option));
 		Option opt = option.GetComponent<Option>();
 		opt.VivrationSpr = OptionButton(option, "Vivration");

@@ -91,6 +91,18 @@ public static partial class Scenes
 		return a;
 	}
 
+	// A store's six gold packs (GoldOnClick) and six M packs (MMoneyOnClick), each grid its own object.
+	static void Packs(GameObject store, out GameObject gridG, out GameObject gridM)
+	{
+		gridG = Child(store, "UIGrid_G");
+		gridM = Child(store, "UIGrid_M");
+		for (int i = 0; i < 6; i++)
+		{
+			Child(gridG, "Gold" + i, typeof(GoldOnClick)).GetComponent<GoldOnClick>().idx = i;
+			Child(gridM, "M" + i, typeof(MMoneyOnClick)).GetComponent<MMoneyOnClick>().idx = i;
+		}
+	}
+
 	static void LoginUIScene()
 	{
 		Child(null, "GoogleAnalyticsV3", typeof(GoogleAnalyticsV3));
