@@ -15,7 +15,8 @@ public static partial class Scenes
 			Child(inGame, t.Name, t);
 		}
 		// The time limit label shakes with its own TweenScale and hides itself when a mission has none.
-		Child(inGame, "MissionTimer", typeof(TweenScale), typeof(MissionTimer));
+		// In the last minute it turns red.
+		Child(inGame, "MissionTimer", typeof(TweenScale), typeof(MissionTimer)).GetComponent<MissionTimer>().color = new Color(1f, 0f, 0f, 1f);
 		// The gun button's row of eight magazine icons (AirplaneCtl.Gun counts eighths).
 		GameObject gunBtn = inGame.transform.Find("BtnGun").gameObject;
 		UISprite[] guns = new UISprite[8];

@@ -154,9 +154,10 @@ public class MapMgr : Object
 
 		objectCtl.gameObject.SetActive(true);
 
-		// A new run: the mission's goals, time limit and results start afresh. MissionTimer and
+		// A new run: the mission's goals, time limit and results start afresh, with no touch-me prompt left from the last run. MissionTimer and
 		// MissionClear read the time and goals themselves in their first Start; later runs read them again here.
 		TagMgr.GameUIMgr.isResult = false;
+		TagMgr.GameUIMgr.inGame_touchMe.SetActive(false);
 		TagMgr.GameUIMgr.landing.GetComponent<Landing>().Init();
 		TagMgr.NPCMgr.SetCheckResult(EpisodeCtl.CurrentMissionIdx());
 		if (TagMgr.MissionTimer != null)

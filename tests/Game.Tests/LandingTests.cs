@@ -86,6 +86,24 @@ public class LandingTests
 		Assert.True(goals.clear2.gameObject.activeSelf);
 	}
 
+	// A cleared mission left through pause while its prompt shows: the next run starts without it.
+	[Fact]
+	public void NextRunStartsWithoutTheLastRunsPrompt()
+	{
+		if (Game.Isolate()) return;
+		Fly(0);
+		Destroy(0, 3);
+		Game.Do("click GameUIMgr InGame_Pause");
+		Game.Do("click GameUIMgr Pause_MainMenu");
+		Host.Run(8f);
+		Game.Do("click MainUIMgr Main_GoMissionEp");
+		Game.Do("click Episode0 OnClick");
+		Game.Do("click MainUIMgr MissionInfo_StartMission");
+		Host.Run(10f);
+		Game.Do("click MainUIMgr TouchScreen_GameStar");
+		Assert.False(TagMgr.GameUIMgr.inGame_touchMe.activeSelf);
+	}
+
 	[Fact]
 	public void TimeOutFailsTheMissionAndResultsPayOnceReachTheServerAndTheRanksAndRestartPlaysAgain()
 	{
