@@ -14,7 +14,7 @@ public class Ami : MonoBehaviour
 
     void LateUpdate()
     {
-        Vector3 pos =  TagMgr.GameUICam.WorldToViewportPoint(TagMgr.AirplaneCtl.w1_plane_dy_fire01.position);
+        Vector3 pos =  TagMgr.GameUICam.WorldToScreenPoint(TagMgr.AirplaneCtl.w1_plane_dy_fire01.position);
         Debug.Log(pos);
         pos = new Vector3(pos.x, -(Screen.height - pos.y), 0);
         // The lerp factor is deltaTime times damping, so the marker closes a fraction of the gap

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Shared projectile motion: flies along the airplane's forward direction, captured once at Start,
 /// and removes itself after deleteTime seconds.
 /// </summary>
-public abstract class BulletBase : MonoBehaviour
+public class BulletBase : MonoBehaviour
 {
 	protected BulletCtl bulletCtl;
 	protected Vector3 trans;

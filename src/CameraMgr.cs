@@ -192,7 +192,7 @@ public class CameraMgr : MonoBehaviour
         base.transform.position -= currentRotation * Vector3.forward * this.distance;
         // The horizontal offset scales with the main camera's pixel width over its pixel height
         // and eases in at widthDamping.
-        this.currentWidth = Mathf.Lerp(this.currentWidth, this.width * (Camera.main.pixelWidth / Camera.main.pixelHeight), this.widthDamping * Time.deltaTime);
+        this.currentWidth = Mathf.Lerp(this.currentWidth, this.width * ((float)Camera.main.pixelWidth / Camera.main.pixelHeight), this.widthDamping * Time.deltaTime);
         base.transform.position = new Vector3(base.transform.position.x + this.currentWidth, currentHeight, base.transform.position.z) + shakeH + shakeV;
         base.transform.rotation = currentRotation;
     }

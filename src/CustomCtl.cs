@@ -61,11 +61,11 @@ public class CustomCtl : MonoBehaviour {
 			}
 
 
-			// Rows are instantiated only the first time; later rebuilds reuse objs by index, so
-			// the new idxs must not be longer than objs.
-			bool isNew = objs.Count == 0 ? true : false;
+			// Rows are instantiated as the list first needs them; later rebuilds reuse objs by index
+			// and hide the rows the new list does not use.
 			for(int i=0; i < idxs.Count; ++i)
 			{
+				bool isNew = objs.Count <= i;
 				if(isNew)
 				{
 					if(i %2 == 0)
@@ -86,11 +86,16 @@ public class CustomCtl : MonoBehaviour {
 
 
 
+				objs[i].SetActive(true);
 				CustomOnClick onCK = objs[i].GetComponent<CustomOnClick>();
 				onCK.missionIdx = idxs[i];
 				onCK.SetCustom(onCK.missionIdx);
                 
 				if(Debug.isDebugBuild) Debug.Log("CUSTOM IDX : " + idxs[i]);
+			}
+			for(int i=idxs.Count; i < objs.Count; ++i)
+			{
+				objs[i].SetActive(false);
 			}
 
 

@@ -121,7 +121,7 @@ public class DropItemMgr : MonoBehaviour
 
     public GameObject Create(int objectIdx)
     {
-        if (objectIdx < this.Objects.Length && objectIdx > -1)
+        if (objectIdx < this.Objects.Length && objectIdx > -1 && this.Objects[objectIdx] != null)
         {
             GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.Objects[objectIdx]);
             return gameObject;

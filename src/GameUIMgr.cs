@@ -420,6 +420,9 @@ public class GameUIMgr : MonoBehaviour
                 callBackCustomCodeResponseUpdateDocumentByKeyValue = null;
                 BuyResult();
             } else if (Constant.STATUS_WATEING == callBackCustomCodeResponseUpdateDocumentByKeyValue.getAttErrorCode()) {
+            } else {
+                callBackCustomCodeResponseUpdateDocumentByKeyValue = null;
+                BuyResult();
             }
         }
 

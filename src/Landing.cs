@@ -218,6 +218,7 @@ public class Landing : MonoBehaviour
             string none = "none";
             if (none.Equals(Constant.Instance.AdColonyAppID))
             {
+                isvideoPlay = false;
                 getMmoneyBtn.SetActive(false);
             }
             else

@@ -18,6 +18,6 @@ public class LoadingBar : MonoBehaviour {
 	void LateUpdate() {
 		// 각도, 수치는 조절여부에 따라 변경(변경 주기, 변화량)
 		m_fElapsedTimer += 0.5f;
-		transform.Rotate( 0, 0, m_fElapsedTimer);
+		transform.localRotation = Quaternion.Euler( 0, 0, m_fElapsedTimer);
 	}
 }

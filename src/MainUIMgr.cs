@@ -395,6 +395,8 @@ public class MainUIMgr : MonoBehaviour {
 
 			
 			
+			// BuyResult takes down a wait popup, as after a purchase.
+			CreateWaitPopup();
 			customCodeService = sp.BuildCustomCodeService();
 			customCodeService.RunJavaCode(methodName, jsonData, callBackCustomCodeResponseUpdateDocumentByKeyValue = new CustomCodeResponseUpdateDocumentByKeyValue());
 		}
@@ -420,6 +422,8 @@ public class MainUIMgr : MonoBehaviour {
 
 			
 			
+			// BuyResult takes down a wait popup, as after a purchase.
+			CreateWaitPopup();
 			customCodeService = sp.BuildCustomCodeService();
 			customCodeService.RunJavaCode(methodName, jsonData, callBackCustomCodeResponseUpdateDocumentByKeyValue = new CustomCodeResponseUpdateDocumentByKeyValue());
 		}

@@ -39,12 +39,12 @@ public class MissionTimer : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Formats the starting time as minutes and seconds, dropping whole hours. Example: 125 seconds
+	/// Formats the starting time as minutes and seconds, as LateUpdate does. Example: 125 seconds
 	/// gives "02 : 05".
 	/// </summary>
 	public void Init()
 	{
-		label.text = ((int)((TagMgr.SpotCtl.LimitedTime % 3600f) / 60f)).ToString("00") + " : " + ((int)(TagMgr.SpotCtl.LimitedTime % 3600f % 60f)).ToString("00");
+		label.text = ((int)(TagMgr.SpotCtl.LimitedTime / 60f)).ToString("00") + " : " + ((int)(TagMgr.SpotCtl.LimitedTime % 60f)).ToString("00");
 	}
 
 	void LateUpdate()

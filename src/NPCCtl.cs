@@ -487,11 +487,9 @@ public class NPCCtl : MonoBehaviour
                 if (null == icon)
                 {
                     icon = TagMgr.EffectMgr.CreateDontDelete(27, gameObject.transform.position);
-                    // Here the position is set before parenting, so Vector3.up is world-space,
-                    // unlike the other branches.
+                    icon.transform.parent = this.transform;
                     icon.transform.localPosition = Vector3.up;
                     icon.transform.localRotation = Quaternion.identity;
-                    icon.transform.parent = this.transform;
                 }
             }
         }

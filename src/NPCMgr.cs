@@ -266,9 +266,8 @@ public class NPCMgr : MonoBehaviour {
 				{
 					if(Debug.isDebugBuild) Debug.Log("npcidx.Count: " + npcidx.Count );
 					if(0 >= npcidx.Count) break;
-					// Random.Range with ints excludes the upper bound, so with Count=3 rand is 0
-					// or 1 and the last candidate is never picked.
-					int rand = Random.Range (0, npcidx.Count-1);
+					// Random.Range with ints excludes the upper bound, so any candidate can be picked.
+					int rand = Random.Range (0, npcidx.Count);
 					
 					if(Debug.isDebugBuild) Debug.Log(npcidx.Count-1);
 					if(Debug.isDebugBuild) Debug.Log(rand);
@@ -405,11 +404,9 @@ public class NPCMgr : MonoBehaviour {
 			}
 			else if(Kill_TgGroup3[i] == npcCtl.tableIndex)
 			{
-				// For group 3, true is returned on a table match even when the HP threshold is not
-				// met.
-				result = true;
 				if(CheckKillCnt(Kill_TgGroup3HP[i],npcCtl))
 				{
+					result = true;
 					Kill_SucCondition3Cur += 1;
 					npcCtl.isCheckKill = true;
 					if(Debug.isDebugBuild) Debug.Log("Kill_SucCondition3Cur: " + Kill_SucCondition3Cur);

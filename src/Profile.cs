@@ -431,14 +431,22 @@ public class Profile : MonoBehaviour {
 			ConflictResolutionStrategy.UseLongestPlaytime, LoadGameData);
 	}
 	/// <summary>
-	/// The status of the open is ignored; the read is attempted anyway and its own status decides
+	/// A failed open reports the failed read at once; otherwise the read's own status decides
 	/// success.
 	/// </summary>
 	void LoadGameData(SavedGameRequestStatus status, ISavedGameMetadata game) {
+		if (status != SavedGameRequestStatus.Success) {
+			OnSavedGameDataRead(status, null);
+			return;
+		}
 		ISavedGameClient savedGameClient = PlayGamesPlatform.Instance.SavedGame;
 		savedGameClient.ReadBinaryData(game, OnSavedGameDataRead);
 	}
 	public void OnSavedGameDataRead(SavedGameRequestStatus status, byte[] data) {
+		// A read that ends after the timeout showed the local-data popup changes nothing.
+		if (WaitPopup.state != WaitPopup.STATE.GoogleCloudDownload) {
+			return;
+		}
 		// Nothing backed up reads as Success with no bytes: that is the "no backup" branch.
 		if (status == SavedGameRequestStatus.Success && data.Length > 0) {
 			TableMgr.saveData = null;

@@ -57,8 +57,7 @@ public class RankNationOnClick : MonoBehaviour {
 			nationLable.text = nation;
 		}
 		if (null != nationSprite) {
-			// Reads the nation from nationLable, so the flag is only set when that label exists.
-			nationSprite.spriteName = nationLable.text;
+			nationSprite.spriteName = nation;
 		}
 	}
 	////////////////////////////////////////////////////////////////////////////////

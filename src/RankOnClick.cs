@@ -63,7 +63,7 @@ public class RankOnClick : MonoBehaviour {
 			nationLable.text = json.GetField(AssemblyCSharp.Constant.Instance.userLanKey).str;
 
 		if (nationSprite != null)
-			nationSprite.spriteName = nationLable.text;
+			nationSprite.spriteName = json.GetField(AssemblyCSharp.Constant.Instance.userLanKey).str;
 
 		int userLevel = int.Parse(json.GetField(AssemblyCSharp.Constant.Instance.userGroupKey).str);
 		if (levelSprite != null) {
@@ -91,8 +91,10 @@ public class RankOnClick : MonoBehaviour {
 			score.text = sc.ToString();
 		}
 
-		nationLable.text = lan;
-		nationSprite.spriteName = nationLable.text;
+		if (nationLable != null)
+			nationLable.text = lan;
+		if (nationSprite != null)
+			nationSprite.spriteName = lan;
 
 		if (levelSprite != null) {
 			levelSprite.enabled = true;

@@ -24,8 +24,7 @@ public class StorePivot : MonoBehaviour
         for (int i = 0; i < airplanes.Length; i++)
         {
             int planeId = TableMgr.shop_fighter[i].FighterIndex;
-            // Create may return null; those slots stay null and are skipped later, except for the
-            // selected index in LateUpdate and InitRot.
+            // Create may return null; those slots stay null and are skipped later.
             airplanes[i] = TagMgr.AirplaneMgr.Create(planeId, Vector3.zero, Quaternion.identity);
             if (null != airplanes[i])
             {
@@ -69,7 +68,8 @@ public class StorePivot : MonoBehaviour
     public void InitRot()
     {
         rot.y = -130;
-        airplanes[StoreCtl.selectidx].transform.localEulerAngles = new Vector3(rot.x, rot.y, rot.z);
+        if (airplanes[StoreCtl.selectidx] != null)
+            airplanes[StoreCtl.selectidx].transform.localEulerAngles = new Vector3(rot.x, rot.y, rot.z);
     }
 
     void LateUpdate()
@@ -92,9 +92,9 @@ public class StorePivot : MonoBehaviour
                 rot.y = rot.y + roatey;
                 startx = roatey = 0;
             }
-            // Shows the resting yaw plus the live drag offset; the selected entry must not be null
-            // here.
-            airplanes[StoreCtl.selectidx].transform.localEulerAngles = new Vector3(rot.x, rot.y + roatey, rot.z);
+            // Shows the resting yaw plus the live drag offset.
+            if (airplanes[StoreCtl.selectidx] != null)
+                airplanes[StoreCtl.selectidx].transform.localEulerAngles = new Vector3(rot.x, rot.y + roatey, rot.z);
         }
 
         // Visibility is re-applied every frame so that only the currently selected model is

@@ -370,8 +370,11 @@ public class TableMgr
 		saveData = Encrypt (saveData, KeyData ());
 
 		FileStream outFile = File.Open (Application.persistentDataPath + Constant.Instance.GET_LOCAL_SAVE_FILENAME(), FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
-		outFile.Write (saveData, 0, saveData.Length);
-		outFile.Close ();
+		try {
+			outFile.Write (saveData, 0, saveData.Length);
+		} finally {
+			outFile.Close ();
+		}
 		outFile = null;
 
 		if (isfree) {

@@ -91,18 +91,17 @@ public class TopFly : MonoBehaviour
 					else
 						TableMgr.topfly.Insert(i + 1, new TableMgr.Topfly { nick = Constant.Instance.userNick, score = Constant.Instance.userBPFB, lan = Constant.Instance.userLan, picture = null, uuid = Constant.Instance.userName });
 					
-					id = -1;
+					id = -2;
 					break;
 				}
 			}
 			
 			
 			
-			// When no rival reaches the player's score, the player is reinserted at the old
-			// position.
-			if (id != -1)
+			// When no rival reaches the player's score, the player goes first.
+			if (id != -2)
 			{
-				TableMgr.topfly.Insert(id, new TableMgr.Topfly { nick = Constant.Instance.userNick, score = Constant.Instance.userBPFB, lan = Constant.Instance.userLan, picture = null, uuid = Constant.Instance.userName });
+				TableMgr.topfly.Insert(0, new TableMgr.Topfly { nick = Constant.Instance.userNick, score = Constant.Instance.userBPFB, lan = Constant.Instance.userLan, picture = null, uuid = Constant.Instance.userName });
 			}
 			
 			curIdx = TableMgr.topfly.Count - 1;
@@ -138,7 +137,7 @@ public class TopFly : MonoBehaviour
 				}
 
 				userNkck.text = Constant.Instance.userNick;
-				userScore.text = userScoreCurrent.ToString("#,###");
+				userScore.text = userScoreCurrent.ToString("#,##0");
 				userNation.spriteName = Constant.Instance.userLan;
 
 			}
@@ -156,7 +155,7 @@ public class TopFly : MonoBehaviour
 					}
 
 					userNkck.text = (1 + curIdx).ToString() + "." + TableMgr.topfly[curIdx].nick;
-					userScore.text = userScoreCurrent.ToString("#,###");
+					userScore.text = userScoreCurrent.ToString("#,##0");
 					if (TableMgr.topfly[curIdx].picture != null)
 					{
 						userPic.mainTexture = TableMgr.topfly[curIdx].picture;

@@ -51,9 +51,9 @@ public class WaitPopup : MonoBehaviour
 	
 	void LateUpdate () 
 	{
-		// The per-frame rotation grows by 2 degrees each frame, so the spin speeds up and is tied
-		// to frame rate rather than time.
+		// The angle grows by 2 degrees each frame, so the spin is tied to frame rate rather than
+		// time.
 		m_fElapsedTimer += 2f;
-		loadingBar.transform.Rotate( 0.0f, 0.0f, m_fElapsedTimer );
+		loadingBar.transform.localRotation = Quaternion.Euler( 0.0f, 0.0f, m_fElapsedTimer );
 	}
 }

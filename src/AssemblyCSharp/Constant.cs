@@ -1037,12 +1037,12 @@ namespace AssemblyCSharp
 
         /// <summary>
         /// Moves back to Monday, UTC. Example: on Wednesday, DayOfWeek is 3, so thisday is 2 and
-        /// the date goes back 2 days.
+        /// the date goes back 2 days; on Sunday (0) it goes back 6.
         /// </summary>
         public string NowWeekRankName()
 		{
 			System.DateTime dateTime = DateTime.UtcNow;
-			int thisday = (int)dateTime.DayOfWeek - 1;
+			int thisday = ((int)dateTime.DayOfWeek + 6) % 7;
 
             return dateTime.AddDays(-thisday).ToString("yyyy-MM-dd");
 		}
@@ -1054,7 +1054,7 @@ namespace AssemblyCSharp
 		public string LastWeekRankName()
 		{
 			System.DateTime dateTime = DateTime.UtcNow;
-			int thisday = (int)dateTime.DayOfWeek - 1;
+			int thisday = ((int)dateTime.DayOfWeek + 6) % 7;
 			
 			return dateTime.AddDays(-thisday -7).ToString("yyyy-MM-dd");
 		}
@@ -1065,7 +1065,7 @@ namespace AssemblyCSharp
 		public string NextWeekRankName()
 		{
 			System.DateTime dateTime = DateTime.UtcNow;
-			int thisday = (int)dateTime.DayOfWeek - 1;
+			int thisday = ((int)dateTime.DayOfWeek + 6) % 7;
 			
 			return dateTime.AddDays(-thisday + 6).ToString("yyyy-MM-dd");
 		}

@@ -453,11 +453,11 @@ namespace com.shephertz.app42.paas.sdk.csharp
 			return answer;
 		}
 
-		// Same as Constant.NowWeekRankName: the UTC Monday of this week (Sunday counts to the next Monday).
+		// Same as Constant.NowWeekRankName: the UTC Monday of this week (Sunday ends the week).
 		static string NowWeek()
 		{
 			DateTime now = DateTime.UtcNow;
-			return now.AddDays(-((int)now.DayOfWeek - 1)).ToString("yyyy-MM-dd");
+			return now.AddDays(-(((int)now.DayOfWeek + 6) % 7)).ToString("yyyy-MM-dd");
 		}
 
 		// {rankName, userName, score, rankNameNation, userNameNation, NowRaknName, LastRaknName}.

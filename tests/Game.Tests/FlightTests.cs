@@ -46,6 +46,10 @@ public class FlightTests
 		Assert.Equal(20f, plane.transform.position.x, 0);
 		// The minimap shows the plane's marker.
 		Assert.True(TagMgr.Map.mapbg.transform.Find("mark(Clone)").gameObject.activeSelf);
+		// The aim marker eases toward the fire point's place on the screen, in pixels.
+		Host.Run(5f);
+		Vector3 fire = TagMgr.GameUICam.WorldToScreenPoint(plane.w1_plane_dy_fire01.position);
+		Assert.InRange(TagMgr.Ami.transform.localPosition.x, fire.x - 10f, fire.x + 10f);
 	}
 
 	[Fact]

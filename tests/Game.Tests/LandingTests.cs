@@ -191,5 +191,19 @@ public class LandingTests
 		Assert.Equal(1, mgr.Kill_SucCondition1Cur);
 		plane.hp = 0;
 		Assert.False(mgr.CheckKill(plane));
+		// Group 3 (100): a plane still flying is not yet a kill.
+		mgr.Kill_TgGroup3[0] = 2;
+		mgr.Kill_TgGroup3HP[0] = 100;
+		plane.hp = 1;
+		Assert.False(mgr.CheckKill(plane));
+	}
+
+	[Fact]
+	public void ScoreMissionMarksItsScoringUnitsAboveThem()
+	{
+		if (Game.Isolate()) return;
+		Fly(9);
+		NPCCtl unit = TagMgr.NPCMgr.npc2.First(n => TableMgr.npc[n.tableIndex].DScore > 0);
+		Assert.Equal(Vector3.up, unit.icon.transform.localPosition);
 	}
 }

@@ -18,6 +18,12 @@ namespace UnityEngine
 			return new Vector3(0.5f + p.x / (h * aspect) * 0.5f, 0.5f + p.y / h * 0.5f, p.z);
 		}
 
+		public Vector3 WorldToScreenPoint(Vector3 position)
+		{
+			Vector3 v = WorldToViewportPoint(position);
+			return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
+		}
+
 		public Vector3 ViewportToWorldPoint(Vector3 position)
 		{
 			float h = HalfHeight(position.z);
