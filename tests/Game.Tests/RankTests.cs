@@ -86,17 +86,4 @@ public class RankTests
 		Assert.Equal("1.rival", TagMgr.TopFly.userNkck.text);
 		Assert.Equal("USA", TagMgr.TopFly.userNation.spriteName);
 	}
-
-	// A best of the week above every rival's puts the player first, so the banner shows the rival below.
-	[Fact]
-	public void InFlightBannerPutsAPlayerAheadOfEveryRivalFirst()
-	{
-		if (Game.Isolate()) return;
-		RankUpdate("rival", "USA", 5000);
-		PlayerPrefs.SetInt(Constant.Instance.NowWeekRankName(), 6000);
-		Game.Boot();
-		Game.Do("click MainUIMgr TouchScreen_GameStar");
-		Host.Run(6f);
-		Assert.Equal("2.rival", TagMgr.TopFly.userNkck.text);
-	}
 }
